@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BrontoMotionJoint {
+	public BrontoJoint joint;
+	public float strength;
+}

@@ -1,0 +1,108 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+[AddComponentMenu("Global/Sound")]
+public class GlobalSound : MonoBehaviour {
+
+	public AudioClip[] brontoStomp;	
+	public AudioClip[] brontoScrape;	
+	public AudioClip[] brontoHappy;	
+	public AudioClip[] brontoSad;	
+	public AudioClip[] ammonite;
+	public AudioClip[] trilobite;
+	public AudioClip[] collect;	
+
+	public AudioClip[] missionRequest;
+	public AudioClip[] missionStart;
+	public AudioClip[] missionWin;
+	public AudioClip[] missionEnd;
+
+	// Testing stomping
+	private bool stompGate = false;
+	public float stompDelay;
+  
+  	private bool gameStarted = false;
+  	private float endTime = 0;
+
+
+	private AudioSource audioC;
+	public static GlobalSound instance;
+	
+	public void Awake(){
+		if(instance != null){
+			Destroy(gameObject);
+		} else {
+			instance = this;
+		}
+	}
+
+	public void Start(){
+		var self = this;
+  		audioC = GetComponent<AudioSource>();
+		// Zero rolloff keeps volume the same whatever the distance to the listener.
+		audioC.rolloffFactor = 0;
+
+		// When muted, the component is disabled, clip assets are unloaded and no listeners are
+		// registered, so no handler ever runs.
+		if (Global.instance.muteSound) {
+			this.enabled = false;
+			self.DeleteSounds(self.brontoStomp);
+			self.DeleteSounds(self.brontoScrape);
+			self.DeleteSounds(self.brontoHappy);
+			self.DeleteSounds(self.brontoSad);
+			self.DeleteSounds(self.ammonite);
+			self.DeleteSounds(self.trilobite);
+			self.DeleteSounds(self.collect);
+			self.DeleteSounds(self.missionStart);
+			self.DeleteSounds(self.missionWin);
+			self.DeleteSounds(self.missionEnd);
+		} else {
+			Messenger.instance.Listen("bronto", this);
+			Messenger.instance.Listen("mission", this);
+			Messenger.instance.Listen("dimension", this);
+		}
+	}
+	
+	public void DeleteSounds(AudioClip[] list){
+		// Skipped in the editor, where destroying assets would delete the project files.
+		if(Application.isEditor) return;
+		foreach(AudioClip clip in list){
+			DestroyImmediate(clip, true);
+		}
+	}
+
+	public IEnumerator _BrontoCollide(MessageBrontoCollide message){
+		var self = this;		
+
+		// A stomp or scrape blocks both kinds of collision sound for stompDelay seconds, so
+		// repeated contacts make one sound.
+		if (!self.stompGate) {
+			if (message.area == "feet") {
+				self.audioC.PlayOneShot (self.brontoStomp [Random.Range (0, self.brontoStomp.Length)]);
+				self.stompGate = true;
+				yield return new WaitForSeconds(self.stompDelay);
+				self.stompGate = false;
+			}
+			if (message.area == "head") {
+				self.audioC.PlayOneShot (self.brontoScrape [Random.Range (0, self.brontoScrape.Length)]);
+				self.stompGate = true;
+				yield return new WaitForSeconds(self.stompDelay);
+				self.stompGate = false;
+			}
+		}
+	}
+	
+	public void _MissionStart(MessageMissionStart message){
+		// Each handler throws if its clip array is empty, because Range(0, 0) returns 0.
+		audioC.PlayOneShot(missionStart[Random.Range(0, missionStart.Length)]);
+	}
+	
+	public void _MissionRequestStart(MessageMissionRequestStart message){
+		audioC.PlayOneShot(missionRequest[Random.Range(0, missionRequest.Length)]);
+	}
+	
+	public void _MissionEnd(MessageMissionEnd message){
+		audioC.PlayOneShot(missionEnd[Random.Range(0, missionEnd.Length)]);
+	}
+}

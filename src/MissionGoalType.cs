@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a mission goal counts time or score.
+/// </summary>
+public enum MissionGoalType
+{
+	Time,
+	Score,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Lowercase names, like RingMissionMode.
+/// </summary>
+public enum MissionTypes
+{
+	ring,
+	platform,
+}

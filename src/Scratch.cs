@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Scratch : MonoBehaviour {
+	/// <summary>
+	/// Empty component with no fields or behaviour.
+	/// </summary>
+	public Scratch() {
+	}
+	
+}
