@@ -1,0 +1,34 @@
+// Stand-in for the game engine (UnityEngine): what a coroutine can yield.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class YieldInstruction { }
+
+	// Yielded: waits until that routine has finished.
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal readonly Routine routine;
+		internal Coroutine(Routine r) { routine = r; }
+	}
+
+	// Yielded: waits that much scaled game time.
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	// One running coroutine and what it waits for.
+	internal sealed class Routine
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator body;
+		internal object waitOn;
+		internal int resumeFrame;
+		internal double resumeTime;
+		internal bool done;
+		internal List<Routine> waiters = new List<Routine>();
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for the game engine (UnityEngine): a particle emitter that keeps its particles and settings; nothing moves them.
+namespace UnityEngine
+{
+	public class ParticleEmitter : Component
+	{
+		public bool emit = true;
+		public float minEmission, maxEmission;
+		public Vector3 localVelocity, rndVelocity;
+		Particle[] live = new Particle[0];	// replaced, never changed in place
+
+		// A copy: changes apply once written back.
+		public Particle[] particles
+		{
+			get { return (Particle[])live.Clone(); }
+			set { live = (Particle[])value.Clone(); }
+		}
+
+		public void Emit() { Emit((int)System.Math.Round(Random.Range(minEmission, maxEmission))); }
+
+		// New particles start at the emitter.
+		public void Emit(int count)
+		{
+			Particle[] next = new Particle[live.Length + count];
+			live.CopyTo(next, 0);
+			for (int i = live.Length; i < next.Length; i++) next[i].position = transform.position;
+			live = next;
+		}
+
+		public void ClearParticles() { live = new Particle[0]; }
+	}
+
+	public struct Particle
+	{
+		public Vector3 position;
+	}
+}
