@@ -28,7 +28,7 @@ public class FruitManager : UnityEngine.MonoBehaviour
 		key = "fruit-" + GlobalGame.use.currentHub.databaseID;
 		
 		// do the savey bit
-		GetCollectedFruits(Blurst.instance.profile.GetString(key, "0000000000000000000000000"));
+		GetCollectedFruits(Evvivan.instance.profile.GetString(key, "0000000000000000000000000"));
 		Messenger.instance.Listen("blurst", this);
 		
 		// check achievements
@@ -37,13 +37,13 @@ public class FruitManager : UnityEngine.MonoBehaviour
 		if (collected == fruits.Length)
 		{
 			if (GlobalGame.use.currentHub.databaseID == 1)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(21));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(21));
 			if (GlobalGame.use.currentHub.databaseID == 2)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(22));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(22));
 			if (GlobalGame.use.currentHub.databaseID == 3)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(23));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(23));
 			if (GlobalGame.use.currentHub.databaseID == 4)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(24));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(24));
 		}
 	}
 	
@@ -83,7 +83,7 @@ public class FruitManager : UnityEngine.MonoBehaviour
 	{
 		// The profile is saved through the save message, which writes the current collected flags
 		// under key.
-		Blurst.instance.SaveProfile();
+		Evvivan.instance.SaveProfile();
 		
 		// show how many items I've collected //
 		TextOverlay overlay = (TextOverlay)UnityEngine.Object.Instantiate(GlobalGame.use.prefabTextOverlay);
@@ -93,13 +93,13 @@ public class FruitManager : UnityEngine.MonoBehaviour
 			overlay.overlayText = "All Fruits Collected!";
 			// newb achievement
 			if (GlobalGame.use.currentHub.databaseID == 1)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(21));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(21));
 			if (GlobalGame.use.currentHub.databaseID == 2)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(22));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(22));
 			if (GlobalGame.use.currentHub.databaseID == 3)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(23));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(23));
 			if (GlobalGame.use.currentHub.databaseID == 4)
-				BlurstAchievements.instance.StartCoroutine(BlurstAchievements.instance.Did(24));
+				EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(24));
 
 		}
 		else // otherwise show generic updates

@@ -6,9 +6,18 @@ public class MessageBrontoCollide : Message {
 	public float percent;
 	
 	/// <summary>
-	/// Not used by Main here.
+	/// The strength at which percent reaches 1.
 	/// </summary>
 	static float strengthThreshold = 5f;
+	
+	/// <summary>
+	/// Sent on the "bronto" channel; area is "head" or "feet".
+	/// </summary>
+	public MessageBrontoCollide(float strength, string area) : base("bronto") {
+		this.strength = strength;
+		this.area = area;
+		percent = Helpers.PercentInRange(strength, 0, strengthThreshold);
+	}
 	
 	public override void Main() {}
 }

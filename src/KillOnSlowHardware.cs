@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks an object that PerformanceManager destroys on very slow hardware, unless disableKill is
+/// set.
+/// </summary>
+public class KillOnSlowHardware : MonoBehaviour {
+	public bool disableKill = false;
+}
