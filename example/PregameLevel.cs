@@ -1,0 +1,48 @@
+// Level 0 (Pregame): the objects that persist through every level, and the logos.
+using UnityEngine;
+using Make = Example.Build;
+
+namespace Example
+{
+	public static class PregameLevel
+	{
+		public static void Build()
+		{
+			// The services whose scripts do not keep themselves sit with Global, which does.
+			var global = Make.Object("Global");
+			var main = Make.Add<Global>(global);
+			main.defaultSkin = Make.Skin("DefaultSkin");
+			main.levelTitle = "";	// the title and game flows go through GlobalGame
+			main.levelGame = "";
+			Make.Add<Messenger>(global);
+			var game = Make.Add<GlobalGame>(global);
+			game.hubList = new DataHubLevel[] {
+				new DataHubLevel { levelID = (int)Levels.Hub1, name = "Hub1", databaseID = 1, achievementSilver = 31, achievementGold = 32 },
+				new DataHubLevel { levelID = (int)Levels.Hub2, name = "Hub2", databaseID = 2, achievementSilver = 33, achievementGold = 34 },
+			};
+			Make.Add<GlobalGUI>(global);
+			Make.Add<PerformanceManager>(global).hardwareTestShader = Shader.Find("Hidden/HardwareTest");
+			Make.Add<ScoreKeeper>(global);
+			Make.Add<Evvivan>(global);
+			Make.Add<EvvivanAchievements>(global);
+
+			// The virtual pointer, shown while the cursor is locked.
+			var mouse = Make.Object("GlobalMouse");
+			Make.GuiTexture(mouse, "Pointer").enabled = false;
+			Make.Add<GlobalMouse>(mouse);
+
+			// Hidden until a hub loads.
+			var overlay = Make.Object("LoadingOverlay");
+			Make.Add<Camera>(overlay).enabled = false;
+			var graphic = Make.GuiTexture(overlay, "Loading");
+			graphic.enabled = false;
+			Make.Add<LoadingOverlay>(overlay).graphic = graphic;
+
+			var logos = Make.Object("SceneLogos");
+			var scene = Make.Add<SceneLogos>(logos);
+			scene.logoPartner = Make.GuiTexture(Make.Object("PartnerLogo", logos.transform), "PartnerLogo");
+			scene.logoEvnerix = Make.GuiTexture(Make.Object("StudioLogo", logos.transform), "StudioLogo");
+			scene.validUrls = new string[] { "http://localhost/" };
+		}
+	}
+}

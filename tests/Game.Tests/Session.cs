@@ -1,0 +1,28 @@
+// A fresh world for each test, with the host program's levels.
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Session
+{
+	// The levels registered and level 0 loaded, as the program starts; setup sets the host's
+	// settings (the card, ...) before level 0 wakes.
+	public static void Start(System.Action setup = null)
+	{
+		EngineHost.Reset();
+		setup?.Invoke();
+		GameLevels.Register();
+		EngineHost.LoadFirstLevel(0);
+	}
+
+	// Then the hub through the game's own flow (as the animatic's end goes there), run until
+	// its bronto has spawned.
+	public static void ToHub(Hubs hub)
+	{
+		Start();
+		GlobalGame.use.StartCoroutine(GlobalGame.use.FlowHub(hub));
+		for (int i = 0; i < 100 && !(GameLevel.instance && GameLevel.instance.bronto); i++) EngineHost.Frame();
+	}
+}
