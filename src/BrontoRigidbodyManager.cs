@@ -52,9 +52,6 @@ public class BrontoRigidbodyManager : MonoBehaviour {
         
         if (GameLevel.instance.bronto.IsHeadCollider(brontoRigidbody.colliderC)) {
         	strengthHead += collision.relativeVelocity.magnitude;
-        	// Head hits also advance the window, so repeated head contacts shorten it and report
-        	// sooner.
-        	framesHead++;
         	if (framesHead == 0) framesHead = 1;
         }
     }

@@ -12,9 +12,6 @@ public class MessageBrontoStun : Message {
 		this.area = area;
 		this.stunTime = stunTime;
 		this.strength = strength;
-		
-		// stunTime is always zero, whatever value is passed in.
-		this.stunTime = 0f;
 	}
 	
 	public override void Main() { }
