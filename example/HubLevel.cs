@@ -13,6 +13,9 @@ namespace Example
 			Portals(level);
 			DimensionObjects();
 			RadarMarkers(level);
+			Missions(level);
+			World(level);
+			Scenery(level);
 		}
 
 		// A smaller copy: what any hub needs to spawn and fly.

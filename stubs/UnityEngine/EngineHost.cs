@@ -110,7 +110,7 @@ namespace UnityEngine
 		{
 			var sb = new StringBuilder();
 			Transform t = go.transform;
-			sb.Append(go.name).Append(go.active ? "" : " (inactive)").Append('\n');
+			sb.Append(go.name).Append(go.active ? "" : " (inactive)").Append(" tag ").Append(go.tag).Append(" layer ").Append(go.layer).Append('\n');
 			sb.Append("  position ").Append(t.position).Append(" rotation ").Append(t.eulerAngles)
 				.Append(" scale ").Append(t.localScale).Append('\n');
 			foreach (var c in go.components)
@@ -119,6 +119,7 @@ namespace UnityEngine
 				sb.Append("  ").Append(c.GetType().Name);
 				if (c is Behaviour b && !b.enabled) sb.Append(" (disabled)");
 				sb.Append(':');
+				if (c is Renderer r) sb.Append(" sharedMaterial=").Append(Text(r.sharedMaterial, 0)).Append(';');
 				foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 					sb.Append(' ').Append(f.Name).Append('=').Append(Text(f.GetValue(c), 0)).Append(';');
 				sb.Append('\n');
@@ -128,6 +129,7 @@ namespace UnityEngine
 
 		static string Text(object v, int depth)
 		{
+			if (v is Material m && !Object.Dead(m)) return m.Describe();
 			if (v is Object o) return Object.Dead(o) ? "null" : o.name;
 			if (v == null) return "null";
 			if (v is string s) return "\"" + s + "\"";

@@ -36,6 +36,14 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
 		public bool SetPass(int pass) { return true; }
 
+		// Its values as text, for EngineHost.Show.
+		internal string Describe()
+		{
+			var parts = new List<string>();
+			foreach (var pair in properties) parts.Add(pair.Key + "=" + (pair.Value is Object o ? o.name : pair.Value));
+			return name + " {" + string.Join("; ", parts) + "}";
+		}
+
 		T Get<T>(string propertyName)
 		{
 			return properties.TryGetValue(propertyName, out object value) && value is T t ? t : default(T);

@@ -1,0 +1,10 @@
+// Placeholder: to be written.
+using UnityEngine;
+
+namespace Example
+{
+	public static partial class HubLevel
+	{
+		static void World(GameLevel level) { }
+	}
+}
