@@ -1,6 +1,6 @@
 // The hub levels (5 Hub1, 6 Hub2) as their level files hold them: the spawn, the level manager
-// with the bronto prefabs, the cameras, the GUI pieces, the dust and sounds, and in Hub1 the
-// portals, the dimension objects and the radar markers. One method per area.
+// with the bronto and mission prefabs, the cameras, the GUI pieces, the dust and sounds, and in
+// Hub1 the portals, the dimension objects and the radar markers. One method per area.
 using UnityEngine;
 
 namespace Example
@@ -64,7 +64,7 @@ namespace Example
 			level.brontoAnimationPrefab = AnimatorPrefab();
 			level.brontoShadowPrefab = ShadowPrefab();
 
-			Build.Add<MissionManager>(Build.Object("MissionManager"));
+			MissionPrefabs(level, Build.Add<MissionManager>(Build.Object("MissionManager")));
 			Build.Add<FPS>(Build.Object("FPS"));
 			return level;
 		}
@@ -154,13 +154,10 @@ namespace Example
 			dust.materialDeath = Build.Material("DustDeath", Color.blue);
 		}
 
-		// The music fades with the dimension; GlobalSound plays the knock and mission sounds.
+		// GlobalSound plays the knock and mission sounds (the music and its MusicLogic persist
+		// from level 0).
 		static void Sounds()
 		{
-			GameObject music = Build.Object("Music");
-			Build.Add<AudioSource>(music);
-			Build.Add<MusicLogic>(music);
-
 			GameObject sound = Build.Object("GlobalSound");
 			Build.Add<AudioSource>(sound);
 			GlobalSound clips = Build.Add<GlobalSound>(sound);

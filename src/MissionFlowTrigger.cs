@@ -58,7 +58,8 @@ public class MissionFlowTrigger : MonoBehaviour
             triggerTimer = 0;
             activated = false;
         }
-        if ((bool)(UnityEngine.Object)missionC)
+        // An end trigger keeps the active or inactive end blip that Activate gives it.
+        if ((bool)(UnityEngine.Object)missionC && triggerType != MissionTrigger.End)
             UpdateRadarBlip();
         if (!(triggerTimer < activationTime) && !activated)
         {
