@@ -1,4 +1,6 @@
 // Level 0 (Pregame): the objects that persist through every level, and the logos.
+using System;
+using System.IO;
 using UnityEngine;
 using Make = Example.Build;
 
@@ -25,6 +27,17 @@ namespace Example
 			Make.Add<ScoreKeeper>(global);
 			Make.Add<Evvivan>(global);
 			Make.Add<EvvivanAchievements>(global);
+			// The fruit count and other banners.
+			var banner = Make.Object("TextOverlay");
+			Make.Add<TextOverlay>(banner).overlaySkin = Make.Skin("OverlaySkin");
+			game.prefabTextOverlay = Make.Prefab(banner).GetComponent<TextOverlay>();
+
+			// The songs, read from the Music folder beside the program; heard in red only.
+			var music = Make.Object("GlobalMusic");
+			Make.Add<GlobalMusic>(music).downloadPath = new string[] {
+				Path.Combine(AppContext.BaseDirectory, "Music", "SongA.ogg"),
+				Path.Combine(AppContext.BaseDirectory, "Music", "SongB.ogg") };
+			Make.Add<MusicLogic>(music);
 
 			// The virtual pointer, shown while the cursor is locked.
 			var mouse = Make.Object("GlobalMouse");

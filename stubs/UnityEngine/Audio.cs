@@ -14,7 +14,8 @@ namespace UnityEngine
 		}
 
 		public void Play() { startedAt = Time.realtimeSinceStartup; }
-		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public AudioClip lastOneShot;	// the stand-in's trace for the host: the clip PlayOneShot played last
 	}
 
 	public class AudioClip : Object
