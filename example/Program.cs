@@ -1,6 +1,7 @@
 // The host program: registers the levels, loads level 0 and runs frames from typed commands,
-// one a line (see README.md). Options: --memory MB sets the card's video memory, --web URL makes
-// it a web build at that page.
+// one a line (see README.md). Options: --memory MB sets the card's video memory, --card NAME its
+// name (the vendor its first word), --web URL makes it a web build at that page, --editor plays
+// it as in the editor, --auto turns on the automatic graphics settings.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -14,12 +15,17 @@ namespace Example
 			EngineHost.echoLog = true;
 			GameLevels.Register();
 			string url = null;
-			for (int i = 0; i + 1 < args.Length; i += 2)
+			bool auto = false;
+			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--memory") SystemInfo.graphicsMemorySize = int.Parse(args[i + 1]);
-				else if (args[i] == "--web") url = args[i + 1];
+				if (args[i] == "--memory") SystemInfo.graphicsMemorySize = int.Parse(args[++i]);
+				else if (args[i] == "--card") SystemInfo.graphicsDeviceVendor = (SystemInfo.graphicsDeviceName = args[++i]).Split(' ')[0];
+				else if (args[i] == "--web") url = args[++i];
+				else if (args[i] == "--editor") Application.isEditor = true;
+				else if (args[i] == "--auto") auto = true;
 			}
 			EngineHost.LoadFirstLevel(0);
+			if (auto) PerformanceManager.instance.autoChangeSettings = true;
 			if (url != null)
 			{
 				Evvivan.instance.isWebPlayer = true;
@@ -47,6 +53,7 @@ namespace Example
 			{
 				case "frames": EngineHost.Frames(int.Parse(w[1])); break;
 				case "seconds": EngineHost.Seconds(Number(w[1])); break;
+				case "fps": EngineHost.frameTime = 1 / Number(w[1]); break;
 				case "hold": EngineHost.Hold(rest); break;
 				case "release": EngineHost.Release(rest); break;
 				case "press": EngineHost.Press(rest); break;
@@ -59,7 +66,7 @@ namespace Example
 					break;
 				case "part": EngineHost.Part(Object(w[1]), Object(w[2])); break;
 				case "screen":
-					foreach (string text in EngineHost.ScreenText) Console.WriteLine("  | " + text);
+					foreach (string text in EngineHost.ScreenText) Console.WriteLine("  | " + text.Replace("\n", "\n  | "));
 					break;
 				case "show": Console.Write(EngineHost.Show(Object(rest))); break;
 				case "load":

@@ -52,14 +52,12 @@ public class CustomMissionTest : MonoBehaviour
 		// L/; - Add time
 		if(Input.GetKeyDown(KeyCode.L))
 		{
-			// The mission gets a fixed 5 while the total moves by timeStep, so the two differ
-			// whenever timeStep is not 5.
-			GameLevel.instance.activeMission.AddTime(5);
+			GameLevel.instance.activeMission.AddTime(timeStep);
 			totalAddedTime += timeStep;
 		}
 		if(Input.GetKeyDown(KeyCode.Semicolon))
 		{
-			GameLevel.instance.activeMission.AddTime(-5);
+			GameLevel.instance.activeMission.AddTime(-timeStep);
 			totalAddedTime -= timeStep;
 		}
 

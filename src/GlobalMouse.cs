@@ -55,8 +55,6 @@ public class GlobalMouse : MonoBehaviour {
 		} else {
 			mousePosition = fakePosition;
 		}
-		// This overrides the branch above, so mousePosition is always the virtual pointer.
-		mousePosition = fakePosition;
 	}
 
 	public  void  LockOn (){

@@ -25,7 +25,8 @@ public class GlowManager : MonoBehaviour {
 	/// draws; OnPostRender reverses both.
 	/// </summary>
 	public void OnPreRender() {
-		allRenderers = ( Renderer[] )UnityEngine.Object.FindObjectsOfType( typeof(Renderer) );
+		// Only those drawing now, so that OnPostRender turns back on no renderer that was off.
+		allRenderers = System.Array.FindAll(( Renderer[] )UnityEngine.Object.FindObjectsOfType( typeof(Renderer) ), r => r.enabled);
 		for(int i = 0, l = allRenderers.Length; i < l; i++) {
 			if(glowObjects[allRenderers[i]] as Material) {
 				allRenderers[i].material = glowMaterial;

@@ -28,9 +28,7 @@ public class InputDrivenRotation : MonoBehaviour
       // assuming PercentInRange maps 4..10 to 0..1.
       rotationSpeed *= 1 - Helpers.PercentInRange(Jetpack.instance.timeSinceThrust, 4, 10);
 
-      // Rotate takes degrees per call and is not scaled by deltaTime, so the speed is per frame
-      // and varies with frame rate.
-      transform.Rotate(axis, rotationSpeed);
+      transform.Rotate(axis, rotationSpeed * Time.deltaTime);
     }
   }
 }

@@ -19,9 +19,9 @@ static class Session
 
 	// Then the hub through the game's own flow (as the animatic's end goes there), run until
 	// its bronto has spawned.
-	public static void ToHub(Hubs hub)
+	public static void ToHub(Hubs hub, System.Action setup = null)
 	{
-		Start();
+		Start(setup);
 		GlobalGame.use.StartCoroutine(GlobalGame.use.FlowHub(hub));
 		for (int i = 0; i < 100 && !(GameLevel.instance && GameLevel.instance.bronto); i++) EngineHost.Frame();
 	}
