@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class FlowTests
 {
-	static void NoErrors() { Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:")); }
-
 	// A click fires in the next GUI pass; the pass after it draws the result.
 	static void Click(string text) { EngineHost.Click(text); EngineHost.Frames(2); }
 

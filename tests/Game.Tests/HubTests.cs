@@ -2,16 +2,10 @@
 // change and radar.
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class HubTests
 {
-	static GameObject Find(string name) { return EngineHost.Find(name); }
-
-	static void NoErrors()
-	{
-		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:"));
-	}
-
 	[Fact]
 	public void LevelStartSpawnsTheBrontoAndFollowsIt()
 	{

@@ -3,14 +3,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class MissionTests
 {
-	static GameObject Find(string name) { return EngineHost.Find(name); }
 	static Mission Mission(string name) { return Find(name).GetComponent<Mission>(); }
 	static T[] All<T>() where T : Object { return (T[])Object.FindObjectsOfType(typeof(T)); }
 
-	static void NoErrors() { Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:")); }
 
 	// The texts drawn one after another in the last frame.
 	static void Shows(params string[] texts)

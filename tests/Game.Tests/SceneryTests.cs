@@ -2,15 +2,13 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class SceneryTests
 {
-	static GameObject Find(string name) { return EngineHost.Find(name); }
-
 	// Degrees turned from one angle to the next, 0 to 360.
 	static float Turned(float from, float to) { return ((to - from) % 360 + 360) % 360; }
 
-	static void NoErrors() { Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:")); }
 
 	// Records, for each camera that draws its object, the material the object wears then.
 	class Seen : MonoBehaviour

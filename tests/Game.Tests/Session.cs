@@ -25,4 +25,9 @@ static class Session
 		GlobalGame.use.StartCoroutine(GlobalGame.use.FlowHub(hub));
 		for (int i = 0; i < 100 && !(GameLevel.instance && GameLevel.instance.bronto); i++) EngineHost.Frame();
 	}
+
+	public static GameObject Find(string name) { return EngineHost.Find(name); }
+
+	// No script failed: the stand-in logs a script's exception and goes on.
+	public static void NoErrors() { Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:")); }
 }

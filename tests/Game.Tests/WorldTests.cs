@@ -3,16 +3,10 @@ using Object = UnityEngine.Object;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 public class WorldTests
 {
-	static GameObject Find(string name) { return EngineHost.Find(name); }
-
-	static void NoErrors()
-	{
-		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:"));
-	}
-
 	[Fact]
 	public void TransporterAsksThenStaysOrGoesToHub2()
 	{
