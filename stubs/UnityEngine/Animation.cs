@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public class Animation : Behaviour
 	{
-		AnimationState[] states = new AnimationState[0];	// replaced, never changed in place
+		AnimationState[] states = new AnimationState[0];
 
 		// A state is made the first time its clip is named.
 		public AnimationState this[string name]
@@ -12,12 +12,8 @@ namespace UnityEngine
 			{
 				foreach (AnimationState s in states)
 					if (s.name == name) return s;
-				AnimationState state = new AnimationState { name = name };
-				AnimationState[] next = new AnimationState[states.Length + 1];
-				states.CopyTo(next, 0);
-				next[states.Length] = state;
-				states = next;
-				return state;
+				System.Array.Resize(ref states, states.Length + 1);
+				return states[states.Length - 1] = new AnimationState { name = name };
 			}
 		}
 

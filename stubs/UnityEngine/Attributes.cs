@@ -10,7 +10,6 @@ namespace UnityEngine
 
 	public sealed class HideInInspector : Attribute { }
 
-
 	// AddComponent adds these types first.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute

@@ -5,15 +5,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, rolloffFactor = 1f;
-		float startedAt = -1f;	// unscaled time of the last Play, -1 before
 
-		// Playing until the clip's length has passed at this pitch.
-		public bool isPlaying
-		{
-			get { return clip != null && startedAt >= 0f && (Time.realtimeSinceStartup - startedAt) * pitch < clip.length; }
-		}
-
-		public void Play() { startedAt = Time.realtimeSinceStartup; }
+		public void Play() { }
 		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
 		public AudioClip lastOneShot;	// the stand-in's trace for the host: the clip PlayOneShot played last
 	}

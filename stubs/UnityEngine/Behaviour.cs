@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class Behaviour : Component
 	{
-		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		internal bool isEnabled = true;
+		public bool enabled { get; set; } = true;
 	}
 }

@@ -20,7 +20,7 @@ namespace UnityEngine
 			{
 				foreach (var go in World.Live())
 					if (go.active && go.tag == "MainCamera")
-						foreach (var c in go.components) if (c is Camera cam && cam.isEnabled) return cam;
+						foreach (var c in go.components) if (c is Camera cam && cam.enabled) return cam;
 				return null;
 			}
 		}
@@ -42,22 +42,23 @@ namespace UnityEngine
 			var live = World.Live();
 			var cams = new List<Camera>();
 			foreach (var go in live)
-				if (go.active) foreach (var c in go.components) if (c is Camera cam && cam.isEnabled) cams.Add(cam);
+				if (go.active) foreach (var c in go.components) if (c is Camera cam && cam.enabled) cams.Add(cam);
 			try
 			{
 				foreach (var cam in cams)
 				{
-					if (cam.destroyed || !cam.isEnabled || !cam.go.active) continue;
+					if (cam.destroyed || !cam.enabled || !cam.go.active) continue;
 					current = cam;
 					Tell(cam.go, "OnPreRender");
 					foreach (var go in live)
-						if (!go.destroyed && go.active)
-							foreach (var c in go.components.ToArray())
-								if (c is Renderer r && r.enabled) { Tell(go, "OnWillRenderObject"); break; }
+					{
+						Renderer r = go.renderer;
+						if (!go.destroyed && go.active && r != null && r.enabled) Tell(go, "OnWillRenderObject");
+					}
 					Tell(cam.go, "OnPostRender");
 					RenderTexture source = new RenderTexture(Screen.width, Screen.height, 24);
 					foreach (var c in cam.go.components.ToArray())
-						if (c is MonoBehaviour mb && Runs(mb))
+						if (c is MonoBehaviour mb && World.Runs(mb))
 						{
 							var destination = new RenderTexture(Screen.width, Screen.height, 24);
 							if (World.Call(mb, "OnRenderImage", source, destination)) source = destination;
@@ -67,12 +68,10 @@ namespace UnityEngine
 			finally { current = null; }
 		}
 
-		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.isEnabled && mb.started; }
-
 		static void Tell(GameObject go, string name)
 		{
 			foreach (var c in go.components.ToArray())
-				if (c is MonoBehaviour mb && Runs(mb)) World.Call(mb, name);
+				if (c is MonoBehaviour mb && World.Runs(mb)) World.Call(mb, name);
 		}
 	}
 }

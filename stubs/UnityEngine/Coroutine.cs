@@ -4,17 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class YieldInstruction { }
-
-	// Yielded: waits until that routine has finished.
-	public sealed class Coroutine : YieldInstruction
+	// Yielded: waits until that routine has finished. Anything else yielded (null, a WWW, which is
+	// done at once) waits a frame.
+	public sealed class Coroutine
 	{
 		internal readonly Routine routine;
 		internal Coroutine(Routine r) { routine = r; }
 	}
 
 	// Yielded: waits that much scaled game time.
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }

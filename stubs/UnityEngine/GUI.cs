@@ -59,11 +59,12 @@ namespace UnityEngine
 	public sealed class GUILayoutOption { }
 
 	// The host's view of the GUI: the frame loop brackets each frame's OnGUI calls with BeginPass
-	// and EndPass; each click waits for the next pass and fires the first control that it names.
+	// and EndPass; the host clicks between frames, and each click fires the first control of the
+	// next pass that it names.
 	internal static class GuiRecorder
 	{
 		static List<string> pass = new List<string>();
-		static List<string> pending = new List<string>(), clicks = new List<string>();
+		static readonly List<string> clicks = new List<string>();
 
 		// The texts of the last completed pass, in the order drawn.
 		public static IReadOnlyList<string> Screen { get; private set; } = new List<string>();
@@ -71,8 +72,6 @@ namespace UnityEngine
 		public static void BeginPass()
 		{
 			pass = new List<string>();
-			clicks = pending;
-			pending = new List<string>();
 			// The engine starts every OnGUI with the default skin, matrix and colours.
 			GUI.skin = null;
 			GUI.matrix = Matrix4x4.identity;
@@ -85,7 +84,7 @@ namespace UnityEngine
 			clicks.Clear();
 		}
 
-		public static void Click(string text) { pending.Add(text); }
+		public static void Click(string text) { clicks.Add(text); }
 
 		public static void Reset()
 		{

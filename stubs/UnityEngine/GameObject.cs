@@ -14,7 +14,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -49,11 +48,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
-			var before = World.adding;
-			World.adding = this;
-			Component c;
-			try { c = (Component)Activator.CreateInstance(componentType, true); }
-			finally { World.adding = before; }
+			var c = (Component)Activator.CreateInstance(componentType, true);
 			c.go = this;
 			components.Add(c);
 			if (c is MonoBehaviour mb)
@@ -94,18 +89,15 @@ namespace UnityEngine
 			foreach (var child in t.children) child.gameObject.Collect(type, found);
 		}
 
-		public void SendMessage(string methodName) { World.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { World.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, true, options); }
+		public void SendMessage(string methodName) { World.Send(this, methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { World.Send(this, methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, options); }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		public static GameObject FindWithTag(string tag)
 		{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, J, K, L, Semicolon, Quote }
+	public enum KeyCode { J, K, L, Semicolon, Quote }
 
 	public static class Input
 	{

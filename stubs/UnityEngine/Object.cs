@@ -43,7 +43,6 @@ namespace UnityEngine
 			if (!Dead(obj) && !World.pendingDestroy.Contains(obj)) World.pendingDestroy.Add(obj);
 		}
 
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { World.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)

@@ -6,7 +6,7 @@ namespace UnityEngine
 		public bool emit = true;
 		public float minEmission, maxEmission;
 		public Vector3 localVelocity, rndVelocity;
-		Particle[] live = new Particle[0];	// replaced, never changed in place
+		Particle[] live = new Particle[0];
 
 		// A copy: changes apply once written back.
 		public Particle[] particles
@@ -20,10 +20,9 @@ namespace UnityEngine
 		// New particles start at the emitter.
 		public void Emit(int count)
 		{
-			Particle[] next = new Particle[live.Length + count];
-			live.CopyTo(next, 0);
-			for (int i = live.Length; i < next.Length; i++) next[i].position = transform.position;
-			live = next;
+			int old = live.Length;
+			System.Array.Resize(ref live, old + count);
+			for (int i = old; i < live.Length; i++) live[i].position = transform.position;
 		}
 
 		public void ClearParticles() { live = new Particle[0]; }

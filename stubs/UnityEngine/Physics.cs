@@ -37,8 +37,8 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			var moves = new List<(Rigidbody rb, int depth, Vector3 p, Quaternion r)>();
-			foreach (var go in World.Live())
-				if (go.active)
+			foreach (var go in World.objects)
+				if (go.active && !go.prefab)
 					foreach (var c in go.components)
 						if (c is Rigidbody rb && !rb.destroyed)
 						{
@@ -75,8 +75,8 @@ namespace UnityEngine
 					Vector3 dir = k.a.transform.position - k.b.transform.position;
 					dir = dir.sqrMagnitude > 0 ? dir.normalized : Vector3.up;
 					Vector3 point = (k.a.transform.position + k.b.transform.position) * 0.5f;
-					Tell(k.a.gameObject, "OnCollision" + phase, new Collision(k.a, k.b, dir * k.speed.Value, point, dir));
-					Tell(k.b.gameObject, "OnCollision" + phase, new Collision(k.b, k.a, -dir * k.speed.Value, point, -dir));
+					Tell(k.a.gameObject, "OnCollision" + phase, new Collision(k.b, dir * k.speed.Value, point));
+					Tell(k.b.gameObject, "OnCollision" + phase, new Collision(k.a, -dir * k.speed.Value, point));
 				}
 				else
 				{
@@ -165,11 +165,11 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Collision(Collider self, Collider other, Vector3 relativeVelocity, Vector3 point, Vector3 normal)
+		internal Collision(Collider other, Vector3 relativeVelocity, Vector3 point)
 		{
 			collider = other;
 			this.relativeVelocity = relativeVelocity;
-			contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } };
+			contacts = new[] { new ContactPoint { point = point } };
 		}
 
 		public Vector3 relativeVelocity;
@@ -180,8 +180,7 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Vector3 point;
 	}
 
 	public struct RaycastHit
@@ -192,13 +191,10 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		public int value;
-		public static implicit operator int(LayerMask mask) { return mask.value; }
 		public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 	}
 
-	public class Joint : Component { }
-
-	public class ConfigurableJoint : Joint
+	public class ConfigurableJoint : Component
 	{
 		public JointDrive slerpDrive, angularXDrive, angularYZDrive;
 		public Quaternion targetRotation = Quaternion.identity;

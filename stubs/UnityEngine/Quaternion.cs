@@ -70,8 +70,6 @@ namespace UnityEngine
 			return FromBasis(r, u, f);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
 		// The rotation whose matrix has the columns r, u, f (orthonormal).
 		static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
 		{

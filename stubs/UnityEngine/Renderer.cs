@@ -4,7 +4,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		Material[] shared = new Material[0];	// replaced, never changed in place
+		Material[] shared = new Material[0];
 
 		public Material sharedMaterial
 		{
@@ -40,10 +40,8 @@ namespace UnityEngine
 
 		void Set(int i, Material m)
 		{
-			Material[] next = new Material[System.Math.Max(shared.Length, i + 1)];
-			shared.CopyTo(next, 0);
-			next[i] = m;
-			shared = next;
+			if (shared.Length <= i) System.Array.Resize(ref shared, i + 1);
+			shared[i] = m;
 		}
 	}
 
@@ -54,15 +52,13 @@ namespace UnityEngine
 		public int ignoreLayers;
 	}
 
-	public class GUIElement : Behaviour { }
-
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Texture texture;
 	}
 
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text = "";
 	}

@@ -18,7 +18,6 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		static RenderTexture current;
-		public int depth;
 		public bool isPowerOfTwo;
 		bool created;
 
@@ -26,7 +25,6 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 
 		// A render texture is created when it is first rendered into.

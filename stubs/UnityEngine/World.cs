@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly Dictionary<int, Level> levels = new Dictionary<int, Level>();
 		internal static int pendingLevel = -1;
-		internal static GameObject adding;    // the GameObject whose component is being constructed
 		static int building;                  // > 0 while a level is built: no Awake yet
 		static bool running;                  // scripts run under the engine: a new script wakes at once
 		internal static int frameCount;
@@ -31,7 +30,7 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray()) MarkDestroyed(go);
 			objects.Clear(); unawake.Clear(); unstarted.Clear(); routines.Clear(); pendingDestroy.Clear();
 			levels.Clear(); Physics.contacts.Clear();
-			pendingLevel = -1; building = 0; running = false; adding = null;
+			pendingLevel = -1; building = 0; running = false;
 			frameCount = 0; time = fixedTime = unscaledTime = levelLoadTime = 0; deltaTime = 0;
 		}
 
@@ -47,12 +46,12 @@ namespace UnityEngine
 		static List<MonoBehaviour> Scripts()
 		{
 			var list = new List<MonoBehaviour>();
-			foreach (var go in Live())
-				if (go.active) foreach (var c in go.components) if (c is MonoBehaviour mb) list.Add(mb);
+			foreach (var go in objects)
+				if (go.active && !go.prefab) foreach (var c in go.components) if (c is MonoBehaviour mb) list.Add(mb);
 			return list;
 		}
 
-		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.isEnabled && mb.go.active && mb.started; }
+		internal static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.go.active && mb.started; }
 
 		#region Awake and Start
 
@@ -65,7 +64,7 @@ namespace UnityEngine
 
 		static void Awake(MonoBehaviour mb)
 		{
-			if (mb.awoken || mb.destroyed || mb.go.prefab) return;
+			if (mb.awoken || mb.destroyed) return;
 			if (!mb.go.active) { if (!unawake.Contains(mb)) unawake.Add(mb); return; }
 			unawake.Remove(mb);
 			mb.awoken = true;
@@ -116,7 +115,7 @@ namespace UnityEngine
 				foreach (var mb in unstarted.ToArray())
 				{
 					if (mb.destroyed) { unstarted.Remove(mb); continue; }
-					if (!mb.isEnabled || !mb.go.active || mb.go.prefab) continue;
+					if (!mb.enabled || !mb.go.active) continue;
 					unstarted.Remove(mb);
 					mb.started = true;
 					Call(mb, "Start");
@@ -240,70 +239,70 @@ namespace UnityEngine
 
 		#region Calls and messages
 
-		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
+		// A method and its parameter types.
+		sealed class Callable { internal MethodInfo m; internal Type[] ps; }
 
-		// The methods of that name, public or not, nearest declaration first.
-		static MethodInfo[] Methods(Type type, string name)
+		static readonly Dictionary<(Type, string), Callable[]> methods = new Dictionary<(Type, string), Callable[]>();
+
+		// The methods of that name, public or not, nearest declaration first (looked up once per type).
+		static Callable[] Methods(Type type, string name)
 		{
 			if (methods.TryGetValue((type, name), out var found)) return found;
-			var list = new List<MethodInfo>();
+			var list = new List<Callable>();
 			for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && !m.IsGenericMethodDefinition) list.Add(m);
+					if (m.Name == name && !m.IsGenericMethodDefinition)
+						list.Add(new Callable { m = m, ps = Array.ConvertAll(m.GetParameters(), p => p.ParameterType) });
 			return methods[(type, name)] = list.ToArray();
 		}
 
 		// A method taking the arguments given, else one taking none.
-		static MethodInfo Pick(MethodInfo[] ms, int argc, object arg)
+		static Callable Pick(Callable[] cs, int argc, object arg)
 		{
-			foreach (var m in ms)
-			{
-				var ps = m.GetParameters();
-				if (ps.Length != argc) continue;
-				if (argc == 1 && arg != null && !ps[0].ParameterType.IsInstanceOfType(arg)) continue;
-				return m;
-			}
-			foreach (var m in ms) if (m.GetParameters().Length == 0) return m;
+			foreach (var k in cs)
+				if (k.ps.Length == argc && (argc != 1 || arg == null || k.ps[0].IsInstanceOfType(arg))) return k;
+			foreach (var k in cs) if (k.ps.Length == 0) return k;
 			return null;
 		}
 
 		// Calls a callback if the script has it; one returning IEnumerator runs as a coroutine.
 		internal static bool Call(Component c, string name, params object[] args)
 		{
-			args = args ?? new object[] { null };
-			var m = Pick(Methods(c.GetType(), name), args.Length, args.Length == 1 ? args[0] : null);
-			if (m == null) return false;
-			Invoke(c, m, m.GetParameters().Length == 0 ? null : args);
+			var k = Pick(Methods(c.GetType(), name), args.Length, args.Length == 1 ? args[0] : null);
+			if (k == null) return false;
+			Invoke(c, k, args);
 			return true;
 		}
 
-		static void Invoke(Component c, MethodInfo m, object[] args)
+		// Passes the arguments only to a method that takes them.
+		static void Invoke(Component c, Callable k, object[] args)
 		{
+			MethodInfo m = k.m;
 			try
 			{
-				object r = m.Invoke(c, args);
+				object r = m.Invoke(c, k.ps.Length == 0 ? null : args);
 				if (r is IEnumerator e && c is MonoBehaviour mb) StartRoutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { LogException(ex.InnerException, m); }
 			catch (ArgumentException ex) { LogException(ex, m); }
 		}
 
-		internal static void LogException(Exception ex, MethodInfo m)
+		static void LogException(Exception ex, MethodInfo m)
 		{
 			Debug.Write("Error: " + ex.GetType().Name + ": " + ex.Message + " (in " + m.DeclaringType.Name + "." + m.Name + ")");
 		}
 
 		// SendMessage: every component of the GameObject; one parameter gets the value, none gets nothing.
-		internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+		internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			foreach (var c in go.components.ToArray())
 			{
 				if (c.destroyed) continue;
-				var m = Pick(Methods(c.GetType(), name), 1, value);
-				if (m == null) continue;
+				var k = Pick(Methods(c.GetType(), name), 1, value);
+				if (k == null) continue;
 				received = true;
-				Invoke(c, m, m.GetParameters().Length == 0 ? null : new[] { value });
+				Invoke(c, k, new[] { value });
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!", go);
@@ -353,7 +352,6 @@ namespace UnityEngine
 		static bool Ready(Routine r)
 		{
 			if (r.waitOn is Coroutine c && !c.routine.done) return false;
-			if (r.waitOn is WWW www && !www.isDone) return false;
 			return frameCount >= r.resumeFrame && time >= r.resumeTime - 1e-7;
 		}
 
