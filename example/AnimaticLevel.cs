@@ -20,7 +20,6 @@ namespace Example
 			animatic.slides = new AnimaticSlide[] {
 				Slide("Slide1", "Once, a dinosaur watched the birds.", new Vector3(-1, 0, 10), new Vector3(1, 0, 10)),
 				Slide("Slide2", "Every night it dreamed of the sky.", new Vector3(0, -1, 10), new Vector3(0, 1, 10)),
-				Slide("Slide3", "Tonight, the dream begins.", new Vector3(0, 0, 12), new Vector3(0, 0, 8)),
 			};
 			Make.Add<AudioSource>(Make.Object("Music", go.transform));
 		}

@@ -1,5 +1,5 @@
 // Helpers the levels are built with: objects, components, prefabs and blank placeholders for
-// the art and sound that the levels would hold.
+// the art that the levels would hold.
 using UnityEngine;
 
 namespace Example
@@ -39,14 +39,6 @@ namespace Example
 		public static GUISkin Skin(string name)
 		{
 			return new GUISkin { name = name };
-		}
-
-		// A GUITexture showing a blank texture of that name.
-		public static GUITexture GuiTexture(GameObject go, string textureName)
-		{
-			var graphic = Add<GUITexture>(go);
-			graphic.texture = Texture(textureName);
-			return graphic;
 		}
 
 		public static Material Material(string name, Color color)

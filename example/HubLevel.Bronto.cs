@@ -62,10 +62,10 @@ namespace Example
 			for (int i = 0; i < bones.Length; i++)
 				bronto.motionManager.jointStrength[i] = new BrontoMotionJoint { joint = joints[i] };
 			bronto.motionManager.motions = new BrontoMotion[] {
-				Motion("swimming", 1, joints, 0.8f, 0.4f, 0.4f),
-				Motion("landing", 0, joints, 0.6f, 1, 1),
-				Motion("idle", 0, joints, 0, 0, 0),
-				Motion("walk", 0, joints, 0.6f, 1, 1) };
+				Motion(joints, 0.8f, 0.4f, 0.4f),
+				Motion(joints, 0.6f, 1, 1),
+				Motion(joints, 0, 0, 0),
+				Motion(joints, 0.6f, 1, 1) };
 
 			return (Bronto)Build.Prefab(root).GetComponent(typeof(Bronto));
 		}
@@ -81,9 +81,9 @@ namespace Example
 			return piece;
 		}
 
-		static BrontoMotion Motion(string animation, float strength, BrontoJoint[] joints, params float[] jointStrengths)
+		static BrontoMotion Motion(BrontoJoint[] joints, params float[] jointStrengths)
 		{
-			var motion = new BrontoMotion { animation = animation, strength = strength, motionJoints = new BrontoMotionJoint[joints.Length] };
+			var motion = new BrontoMotion { motionJoints = new BrontoMotionJoint[joints.Length] };
 			for (int i = 0; i < joints.Length; i++)
 				motion.motionJoints[i] = new BrontoMotionJoint { joint = joints[i], strength = jointStrengths[i] };
 			return motion;

@@ -42,7 +42,7 @@ namespace Example
 			GameObject burst = Build.Object("CollectBurst");
 			Emitter("Burst", burst.transform, level.RGBParticle);
 			Build.Prefab(burst);
-			Collectible[] items = Forms<Collectible>("Collectible", level, RadarObjectTypes.MissionObjective, objective, true, (c, i) =>
+			Collectible[] items = Forms<Collectible>("Collectible", level, RadarObjectTypes.MissionObjective, objective, null, (c, i) =>
 			{
 				c.dimension = (CollectibleDimension)i;
 				c.collectParticles = burst;
@@ -71,8 +71,9 @@ namespace Example
 		}
 
 		// Three forms of a mission object, named alike: shared, dream and death, each showing its
-		// dimension's material, with a collider, a radar blip and particles (emitting or not).
-		static T[] Forms<T>(string name, GameLevel level, RadarObjectTypes type, Material blip, bool emit, System.Action<T, int> setup) where T : Component
+		// dimension's material, with a collider, a radar blip and, unless emit is null, particles
+		// (emitting or not).
+		static T[] Forms<T>(string name, GameLevel level, RadarObjectTypes type, Material blip, bool? emit, System.Action<T, int> setup) where T : Component
 		{
 			Material[] materials = { level.RGBObjectShared, level.RGBObjectDream, level.RGBObjectDeath };
 			var forms = new T[materials.Length];
@@ -83,7 +84,7 @@ namespace Example
 				RadarObject radar = Build.Add<RadarObject>(go);
 				radar.objectType = type;
 				radar.blipMaterial = blip;
-				Emitter("Particles", go.transform, level.RGBParticle).emit = emit;
+				if (emit != null) Emitter("Particles", go.transform, level.RGBParticle).emit = emit.Value;
 				forms[i] = Build.Add<T>(go);
 				setup?.Invoke(forms[i], i);
 				Build.Prefab(go);

@@ -2,7 +2,8 @@
 // mission with an end trigger, an unordered platform mission, an ordered collectible mission, a
 // gauntlet with two spawn volumes and a hazard, and the debug mission. Each mission is a
 // root object holding its tagged placements and its popup. Beside them: the hub list pad, the
-// level unlock that spawns a transporter to Hub2, and the popup and text-pop managers.
+// level unlock that spawns a transporter to Hub2, and the text-pop manager. Hub2's one mission is
+// an unordered ring mission.
 using UnityEngine;
 
 namespace Example
@@ -38,9 +39,7 @@ namespace Example
 
 			// Items shown one after another; the last ends it.
 			Mission basket = Mission("CollectibleMission", "13", new Vector3(20, 0, -20), Shared);
-			CollectibleMission items = Build.Add<CollectibleMission>(basket.gameObject);
-			items.missionMode = CollectibleMissionMode.Ordered;
-			items.collectiblePositions = new Transform[] {
+			Build.Add<CollectibleMission>(basket.gameObject).collectiblePositions = new Transform[] {
 				Placement("ItemSpot", basket.transform, new Vector3(0, 5, -15), Shared),
 				Placement("ItemSpot", basket.transform, new Vector3(0, 8, -30), Dream),
 				Placement("ItemSpot", basket.transform, new Vector3(0, 5, -45), Shared) };
@@ -53,7 +52,7 @@ namespace Example
 			GauntletEnemy enemy = Build.Add<GauntletEnemy>(Shape("GauntletEnemy", null, Build.Material("Enemy", Color.white)).gameObject);
 			Build.Add<Collider>(enemy.gameObject);
 			Build.Prefab(enemy.gameObject);
-			SpawnVolume(gauntlet.transform, new Vector3(0, 5, -25), enemy).spawnSide = GauntletSpawnSide.Both;
+			SpawnVolume(gauntlet.transform, new Vector3(0, 5, -25), enemy);
 			SpawnVolume(gauntlet.transform, new Vector3(0, 5, -55), enemy).spawnSide = GauntletSpawnSide.LeftOnly;
 			GameObject hazard = Build.Object("GauntletHazard", gauntlet.transform, new Vector3(0, 2, -40));
 			Build.Add<Collider>(hazard);
@@ -64,7 +63,7 @@ namespace Example
 
 			// For trying things out: nothing to collect, no end trigger.
 			Mission test = Mission("DebugMission", "15", new Vector3(0, 0, 40), Death);
-			Build.Add<DebugMission>(test.gameObject).spawnPositions = new Transform[] { Placement("Spot", test.transform, new Vector3(0, 5, 10), Shared) };
+			Build.Add<DebugMission>(test.gameObject);
 
 			// Landing on the pad lists the hub's missions.
 			GameObject pad = Build.Object("HubListPad", null, new Vector3(0, 0, -10));
@@ -80,12 +79,21 @@ namespace Example
 			Build.Add<LevelUnlock>(levelUnlock).prefabSpawn = TransporterPrefab().transform;
 			Build.Add<UnlockSetHub>(levelUnlock).destination = Hubs.Hub2;
 
-			Build.Add<Popup>(Build.Object("Popup"));
 			GameObject pop = Build.Object("TextPop3D");
 			TextPop3D text = Build.Add<TextPop3D>(pop);
 			text.textMesh = Build.Add<TextMesh>(pop);
 			Build.Prefab(pop);
 			Build.Add<TextPopManager>(Build.Object("TextPopManager")).textPrefab = text;
+		}
+
+		// Hub2's Sky Rings: both rings open at once, passed in any order; with no end trigger the
+		// last one ends the mission.
+		static void SkyRings()
+		{
+			Mission sky = Mission("RingMission", "21", new Vector3(0, 0, 20), Shared);
+			Build.Add<RingMission>(sky.gameObject).ringPositions = new Transform[] {
+				Placement("RingSpot", sky.transform, new Vector3(-10, 15, 15), Shared),
+				Placement("RingSpot", sky.transform, new Vector3(10, 15, 15), Dream) };
 		}
 
 		// A mission root at position: its id, its start placement tagged for the trigger's form,

@@ -6,14 +6,13 @@ namespace Example
 {
 	public static partial class HubLevel
 	{
-		static void Scenery(GameLevel level)
+		static void Scenery()
 		{
 			Rendering();
 			MovingScenery();
 
 			// The level's mission bar slides in under the GUI camera and fades its text in.
-			level.missionGUIBar = Build.Add<MissionScoreDisplay>(Build.Object("MissionScoreDisplay"));
-			level.missionGUIBar.text = "Hub 1";
+			Build.Add<MissionScoreDisplay>(Build.Object("MissionScoreDisplay")).text = "Hub 1";
 
 			// Debug keys for the active mission (with Global's debug on) and its time and raw score.
 			GameObject debug = Build.Object("MissionDebug");

@@ -23,7 +23,7 @@ namespace Example
 		}
 
 		// A transporter as the hub pad and the LevelUnlock's spawn (UnlockSetHub sets its hub).
-		internal static GameObject TransporterPrefab()
+		static GameObject TransporterPrefab()
 		{
 			return Build.Prefab(Transporter());
 		}

@@ -1,6 +1,7 @@
 // The hub levels (5 Hub1, 6 Hub2) as their level files hold them: the spawn, the level manager
 // with the bronto and mission prefabs, the cameras, the GUI pieces, the dust and sounds, and in
-// Hub1 the portals, the dimension objects and the radar markers. One method per area.
+// Hub1 the portals, the dimension objects, the radar markers and the rest of its world. One method
+// per area.
 using UnityEngine;
 
 namespace Example
@@ -10,18 +11,19 @@ namespace Example
 		public static void BuildHub1()
 		{
 			GameLevel level = Common();
-			Portals(level);
+			Portals();
 			DimensionObjects();
 			RadarMarkers(level);
 			Missions(level);
 			World(level);
-			Scenery(level);
+			Scenery();
 		}
 
-		// A smaller copy: what any hub needs to spawn and fly.
+		// A smaller copy: what any hub needs to spawn and fly, and one mission.
 		public static void BuildHub2()
 		{
 			Common();
+			SkyRings();
 		}
 
 		static GameLevel Common()
@@ -65,6 +67,7 @@ namespace Example
 			level.brontoShadowPrefab = ShadowPrefab();
 
 			MissionPrefabs(level, Build.Add<MissionManager>(Build.Object("MissionManager")));
+			Build.Add<Popup>(Build.Object("Popup"));	// the missions' names near their starts
 			Build.Add<FPS>(Build.Object("FPS"));
 			return level;
 		}
@@ -169,19 +172,19 @@ namespace Example
 			clips.missionEnd = new AudioClip[] { Clip("MissionEnd") };
 		}
 
-		// A two-way portal and a one-way portal that only works from red.
-		static void Portals(GameLevel level)
+		// A two-way portal and a one-way portal that only works from red (its source dimension);
+		// each shows the colour it leads to.
+		static void Portals()
 		{
-			Portal two = Build.Add<Portal>(Shape("Portal", null, level.allBlue).gameObject);
-			two.transform.position = new Vector3(20, 20, 0);
-			Build.Add<Collider>(two.gameObject);
-			two.portalType = PortalType.TwoWay;
+			GameObject two = Build.Object("Portal", null, new Vector3(20, 20, 0));
+			Build.Add<Renderer>(two);
+			Build.Add<Collider>(two);
+			Build.Add<Portal>(two);
 
-			Portal one = Build.Add<Portal>(Shape("PortalOneWay", null, level.allBlue).gameObject);
-			one.transform.position = new Vector3(-20, 20, 0);
-			Build.Add<Collider>(one.gameObject);
-			one.portalType = PortalType.OneWay;
-			one.sourceDimension = Dimensions.red;
+			GameObject one = Build.Object("PortalOneWay", null, new Vector3(-20, 20, 0));
+			Build.Add<Renderer>(one);
+			Build.Add<Collider>(one);
+			Build.Add<Portal>(one).portalType = PortalType.OneWay;
 		}
 
 		// Scenery that follows the dimension: a swapped material, a swapped alpha texture and a
@@ -199,7 +202,7 @@ namespace Example
 
 			GameObject block = Build.Object("CameraBlock", null, new Vector3(0, 20, -15));
 			Build.Add<Collider>(block);
-			Build.Add<DimensionSpecificCameraCollider>(block).dimension = Dimensions.red;
+			Build.Add<DimensionSpecificCameraCollider>(block);
 		}
 
 		// Stand-ins for mission places on the radar: a start high above the spawn and an objective

@@ -41,21 +41,29 @@ namespace Example
 
 			// The virtual pointer, shown while the cursor is locked.
 			var mouse = Make.Object("GlobalMouse");
-			Make.GuiTexture(mouse, "Pointer").enabled = false;
+			GuiTexture(mouse, "Pointer").enabled = false;
 			Make.Add<GlobalMouse>(mouse);
 
 			// Hidden until a hub loads.
 			var overlay = Make.Object("LoadingOverlay");
 			Make.Add<Camera>(overlay).enabled = false;
-			var graphic = Make.GuiTexture(overlay, "Loading");
+			var graphic = GuiTexture(overlay, "Loading");
 			graphic.enabled = false;
 			Make.Add<LoadingOverlay>(overlay).graphic = graphic;
 
 			var logos = Make.Object("SceneLogos");
 			var scene = Make.Add<SceneLogos>(logos);
-			scene.logoPartner = Make.GuiTexture(Make.Object("PartnerLogo", logos.transform), "PartnerLogo");
-			scene.logoEvnerix = Make.GuiTexture(Make.Object("StudioLogo", logos.transform), "StudioLogo");
+			scene.logoPartner = GuiTexture(Make.Object("PartnerLogo", logos.transform), "PartnerLogo");
+			scene.logoEvnerix = GuiTexture(Make.Object("StudioLogo", logos.transform), "StudioLogo");
 			scene.validUrls = new string[] { "http://localhost/" };
+		}
+
+		// A GUITexture showing a blank texture of that name.
+		static GUITexture GuiTexture(GameObject go, string textureName)
+		{
+			var graphic = Make.Add<GUITexture>(go);
+			graphic.texture = Make.Texture(textureName);
+			return graphic;
 		}
 	}
 }

@@ -37,7 +37,7 @@ public class FlowTests
 		Session.Start();
 		EngineHost.Seconds(2);
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.True(((GUITexture)EngineHost.Find("PartnerLogo").GetComponent(typeof(GUITexture))).color.a < 0.5f);
+		Assert.True(((GUITexture)Find("PartnerLogo").GetComponent(typeof(GUITexture))).color.a < 0.5f);
 
 		RunUntil(() => Application.loadedLevel == (int)Levels.Title, 2);
 		EngineHost.Frame();
@@ -106,7 +106,7 @@ public class FlowTests
 		ToAnimatic();
 		var animatic = (SceneAnimatic)UnityEngine.Object.FindObjectOfType(typeof(SceneAnimatic));
 		EngineHost.Seconds(1.5f);
-		Renderer slide = EngineHost.Find("Slide(Clone)").renderer;
+		Renderer slide = Find("Slide(Clone)").renderer;
 		Assert.Equal(new[] { animatic.slides[0].caption }, EngineHost.ScreenText);
 		Assert.Equal(1, slide.material.color.a);	// faded in over the first second
 		Assert.InRange(slide.transform.position.x, -0.5f, 0);	// moving from -1 to 1 over 4 s

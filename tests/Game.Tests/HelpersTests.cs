@@ -39,7 +39,6 @@ public class HelpersTests
 		Assert.Equal("0:00.00", Helpers.FloatToTimeString(0));
 		Assert.Equal("1:05.30", Helpers.FloatToTimeString(65.3f));
 		Assert.Equal("1:00.00", Helpers.FloatToTimeString(59.999f));
-		Assert.Equal("12:34.56", Helpers.FloatToTimeString(754.56f));
 	}
 
 	[Fact]

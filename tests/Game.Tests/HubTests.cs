@@ -159,6 +159,7 @@ public class HubTests
 		Assert.Equal(17, Find("BrontoShadow(Clone)").layer);
 		Assert.Equal(0, Find("CameraBlock").layer);
 		Assert.Equal(17, Find("DustParticles").layer);
+		Assert.Equal(11, Find("Allosaurus").layer);
 		Assert.Equal(0, GlobalMusic.instance.audio.volume);
 		Assert.Equal("JetRed", Find("FlameLeft").renderer.sharedMaterial.name);
 		Assert.True(Find("CubeDeath").renderer.enabled && !Find("CubeDream").renderer.enabled);

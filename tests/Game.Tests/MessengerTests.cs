@@ -72,6 +72,6 @@ public class MessengerTests
 		EngineHost.Frame();
 		Assert.Equal("stun over", g2.heard[3]);
 		Assert.Equal("stun over", s2.heard[2]);
-		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:"));
+		Session.NoErrors();
 	}
 }

@@ -1,5 +1,5 @@
-// Jobs 10 to 19 through Hub1's missions: the data, the start window, each kind of mission played
-// to its end by its own rule, the summary, failure, unlocks and the hub list.
+// Jobs 10 to 19 through the hubs' missions: the data, the start window, each kind of mission
+// played to its end by its own rule, the summary, failure, unlocks and the hub list.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,7 +10,6 @@ public class MissionTests
 	static Mission Mission(string name) { return Find(name).GetComponent<Mission>(); }
 	static T[] All<T>() where T : Object { return (T[])Object.FindObjectsOfType(typeof(T)); }
 
-
 	// The texts drawn one after another in the last frame.
 	static void Shows(params string[] texts)
 	{
@@ -18,24 +17,6 @@ public class MissionTests
 		int at = screen.IndexOf(texts[0]);
 		Assert.True(at >= 0, texts[0] + " is not in: " + string.Join(" | ", screen));
 		Assert.Equal(texts, screen.Skip(at).Take(texts.Length));
-	}
-
-	// A contact held that long, then ended.
-	static void Stand(string a, string b, float seconds)
-	{
-		EngineHost.Touch(Find(a), Find(b));
-		EngineHost.Seconds(seconds);
-		EngineHost.Part(Find(a), Find(b));
-	}
-
-	// A foot on the k-th start trigger (missions in level order) opens the start window; "Play
-	// Mission" once it is in.
-	static Mission Play(int k)
-	{
-		Stand("FootLeft", "StartTrigger(Clone)#" + k, 2);
-		EngineHost.Click("Play Mission");
-		EngineHost.Seconds(1);
-		return GameLevel.instance.activeMission;
 	}
 
 	static void Pass(string ring)
@@ -84,15 +65,15 @@ public class MissionTests
 		Assert.False(ring.info.completed);
 		Assert.Null(Find("UnlockedArch(Clone)"));
 
-		// A best of 2,100 at Ring Run beats its normal goal; 1,000 at Platform Hop does not.
-		Earlier(("11", 2100), ("12", 1000));
+		// A best of 2,100 at Ring Run beats its normal goal; 1,200 at Platform Hop only equals it.
+		Earlier(("11", 2100), ("12", 1200));
 		ring = Mission("RingMission");
 		Mission platform = Mission("PlatformMission");
 		Assert.Equal(2100, ring.info.scoresUser[0].score);
 		Assert.Equal("Guest", ring.info.scoresAllTime[0].userName);
 		Assert.True(ring.info.completed && ring.info.goalNormalComplete && !ring.info.goalExpertComplete);
 		Assert.True(platform.info.completed && !platform.info.goalNormalComplete);
-		// The ring mission's unlock stands again, without a highlight; 3,100 in all is short of
+		// The ring mission's unlock stands again, without a highlight; 3,300 in all is short of
 		// the level unlock.
 		Assert.Equal(new Vector3(28, 0, 50), Find("UnlockedArch(Clone)").transform.position);
 		Assert.Equal(0, CameraQueue.Count());
@@ -190,6 +171,22 @@ public class MissionTests
 		EngineHost.Seconds(1);
 		Assert.Equal(4, All<Ring>().Count(r => !r.collected));
 		Assert.True(MissionSummary.instance == null);
+		NoErrors();
+	}
+
+	[Fact]
+	public void UnorderedRingsOpenTogetherAndTheLastEndsTheMission()
+	{
+		// Hub2's Sky Rings has no end trigger.
+		Session.ToHub(Hubs.Hub2);
+		Mission mission = Play(1);
+		Assert.Equal("Sky Rings", mission.info.name);
+		Assert.True(All<Ring>().All(r => r.ringActive));
+		Pass("Ring(Clone)#2");
+		Assert.Same(mission, GameLevel.instance.activeMission);
+		Pass("Ring(Clone)#1");
+		Assert.Null(GameLevel.instance.activeMission);
+		Assert.Equal(2, mission.info.thisRecord.rawScore);
 		NoErrors();
 	}
 

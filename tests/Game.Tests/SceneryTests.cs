@@ -9,7 +9,6 @@ public class SceneryTests
 	// Degrees turned from one angle to the next, 0 to 360.
 	static float Turned(float from, float to) { return ((to - from) % 360 + 360) % 360; }
 
-
 	// Records, for each camera that draws its object, the material the object wears then.
 	class Seen : MonoBehaviour
 	{
@@ -79,6 +78,8 @@ public class SceneryTests
 		Assert.Same(GUICam.instance.transform, bar.parent);
 		Assert.Equal(new Vector3(4.55f, -3.6f, 2), bar.localPosition);
 		Assert.Contains("Hub 1", EngineHost.ScreenText);
+		// Near its start with no mission running, each mission's name pops up.
+		Assert.Contains("RING RUN", EngineHost.ScreenText);
 
 		// The star waits 5 s from the level's start, then flies from upward to level for 3 s.
 		ParticleEmitter star = Find("ShootingStar").particleEmitter;
@@ -164,12 +165,7 @@ public class SceneryTests
 		Assert.Contains("Log: Profile Guest (offline)", EngineHost.LogLines);
 
 		// Test Flight started from its start trigger; J J K add 500, L L ; add 2 s.
-		EngineHost.Touch(Find("FootLeft"), Find("StartTrigger(Clone)#5"));
-		EngineHost.Seconds(2);
-		EngineHost.Part(Find("FootLeft"), Find("StartTrigger(Clone)#5"));
-		EngineHost.Click("Play Mission");
-		EngineHost.Seconds(1);
-		Mission mission = GameLevel.instance.activeMission;
+		Mission mission = Play(5);
 		Assert.Equal("15", mission.missionID);
 		int score = mission.info.thisRecord.score;
 		float time = mission.missionTimer;

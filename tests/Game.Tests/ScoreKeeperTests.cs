@@ -72,6 +72,6 @@ public class ScoreKeeperTests
 		new MessageNewGame();
 		EngineHost.Frame();
 		Assert.Equal(0, keeper.scoresGame.total);
-		Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:"));
+		Session.NoErrors();
 	}
 }

@@ -28,6 +28,24 @@ static class Session
 
 	public static GameObject Find(string name) { return EngineHost.Find(name); }
 
+	// A contact held that long, then ended.
+	public static void Stand(string a, string b, float seconds)
+	{
+		EngineHost.Touch(Find(a), Find(b));
+		EngineHost.Seconds(seconds);
+		EngineHost.Part(Find(a), Find(b));
+	}
+
+	// A foot on the k-th start trigger (missions in level order) opens the start window; "Play
+	// Mission" once it is in.
+	public static Mission Play(int k)
+	{
+		Stand("FootLeft", "StartTrigger(Clone)#" + k, 2);
+		EngineHost.Click("Play Mission");
+		EngineHost.Seconds(1);
+		return GameLevel.instance.activeMission;
+	}
+
 	// No script failed: the stand-in logs a script's exception and goes on.
 	public static void NoErrors() { Assert.DoesNotContain(EngineHost.LogLines, l => l.StartsWith("Error:")); }
 }

@@ -1,4 +1,5 @@
-// The rest of Hub1's world: the transporter, the fruit, the creatures, the music and sounds.
+// The rest of Hub1's world: the transporter, the fruit, the creatures, the music and sounds (jobs
+// 20, 21, 23 and 24).
 using Object = UnityEngine.Object;
 using System.IO;
 using UnityEngine;
@@ -95,6 +96,13 @@ public class WorldTests
 		EngineHost.Frame();
 		foreach (Ammonite a in Object.FindObjectsOfType(typeof(Ammonite)))
 			Assert.True((a.transform.position - bronto.transform.position).magnitude <= 60);
+
+		// The floating character flies 1.5 a second to its first node, 20 ahead, then turns left
+		// towards the next.
+		Transform floater = Find("FloatingCharacter").transform;
+		Assert.InRange(floater.position.z, 15f, 18f);
+		EngineHost.Seconds(3);
+		Assert.InRange(floater.eulerAngles.y, 270f, 330f);
 		NoErrors();
 	}
 
@@ -124,10 +132,7 @@ public class WorldTests
 		EngineHost.Frames(8);
 		Assert.Equal("Stomp", sound.lastOneShot.name);
 		EngineHost.Part(Find("FootLeft"), Find("Ground"));
-		MissionFlowTrigger start = null;
-		foreach (MissionFlowTrigger t in Object.FindObjectsOfType(typeof(MissionFlowTrigger)))
-			if (t.triggerType == MissionTrigger.Start) start = t;
-		EngineHost.Touch(Find("FootLeft"), start.gameObject);
+		EngineHost.Touch(Find("FootLeft"), Find("StartTrigger(Clone)#1"));
 		EngineHost.Seconds(1.1f);
 		Assert.Equal("MissionRequest", sound.lastOneShot.name);
 		NoErrors();
