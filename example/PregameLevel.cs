@@ -55,7 +55,6 @@ namespace Example
 			var scene = Make.Add<SceneLogos>(logos);
 			scene.logoPartner = GuiTexture(Make.Object("PartnerLogo", logos.transform), "PartnerLogo");
 			scene.logoEvnerix = GuiTexture(Make.Object("StudioLogo", logos.transform), "StudioLogo");
-			scene.validUrls = new string[] { "http://localhost/" };
 		}
 
 		// A GUITexture showing a blank texture of that name.
