@@ -10,12 +10,8 @@ public class DataScores
 	public int total = 0;
 	public ArrayList scoreEvents = new ArrayList();
 	
-	// For the descriptions
-	private ScoreKeeper keeper;
-	
 	public DataScores(ScoreKeeper keeper)
 	{
-		this.keeper = keeper;
 	}
 	
 	// Add Event
@@ -32,11 +28,6 @@ public class DataScores
 		DebugWatch.Add("Time", time);
 		DebugWatch.Add("Total", total);
 		DebugWatch.Add("Events", scoreEvents.Count);
-		if (scoreEvents.Count > 0)
-		{
-			DataScoreEvent last = (DataScoreEvent)scoreEvents[scoreEvents.Count - 1];
-			DebugWatch.Add("Last", keeper.GetDescription(last.type, last.variant) + " " + last.points);
-		}
 		DebugWatch.End();
 	}
 }

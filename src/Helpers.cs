@@ -24,8 +24,8 @@ public static class Helpers {
 	}
 	
 	/// <summary>
-	/// Sets the named public field from text in the field's own type (int, float, bool, string or
-	/// an enum). An unknown field is skipped.
+	/// Sets the named public field from text in the field's own type (int, float or string). An
+	/// unknown field is skipped.
 	/// </summary>
 	public static void SetField(object target, string field, string value) {
 		FieldInfo info = target.GetType().GetField(field);
@@ -34,8 +34,6 @@ public static class Helpers {
 		System.Type type = info.FieldType;
 		if (type == typeof(int)) info.SetValue(target, ParseInt(value));
 		else if (type == typeof(float)) info.SetValue(target, float.Parse(value, CultureInfo.InvariantCulture));
-		else if (type == typeof(bool)) info.SetValue(target, value == "1" || value.ToLower() == "true");
-		else if (type.IsEnum) info.SetValue(target, System.Enum.Parse(type, value, true));
 		else info.SetValue(target, value);
 	}
 	

@@ -22,7 +22,7 @@ public class EvvivanServer
 	private string[] header;
 	private Dictionary<string, string[]> missions = new Dictionary<string, string[]>();
 	private List<Score> scores = new List<Score>();
-	private Dictionary<string, List<string>> gameLogs = new Dictionary<string, List<string>>();
+	internal Dictionary<string, List<string>> gameLogs = new Dictionary<string, List<string>>();
 	private HashSet<string> achievements = new HashSet<string>();
 	
 	private const int listLength = 10;

@@ -101,7 +101,6 @@ namespace UnityEngine
 		public float mass = 1;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public bool useGravity = true;
 		public bool isKinematic;
 		Vector3 addVelocity, addAngular;
 
@@ -139,7 +138,7 @@ namespace UnityEngine
 			addVelocity = addAngular = Vector3.zero;
 			if (isKinematic) return null;
 			velocity += dv;
-			if (useGravity) velocity += Physics.gravity * dt;
+			velocity += Physics.gravity * dt;
 			velocity *= Math.Max(0f, 1f - drag * dt);
 			angularVelocity += dw;
 			angularVelocity *= Math.Max(0f, 1f - angularDrag * dt);

@@ -23,14 +23,10 @@ public class HelpersTests
 		Helpers.SetField(info, "name", "Ring Run");
 		Helpers.SetField(info, "goalNormal", "2000");
 		Helpers.SetField(info, "maxTime", "60.5");
-		Helpers.SetField(info, "completed", "1");
-		Helpers.SetField(info, "goalType", "Score");
 		Helpers.SetField(info, "noSuchField", "1");
 		Assert.Equal("Ring Run", info.name);
 		Assert.Equal(2000, info.goalNormal);
 		Assert.Equal(60.5f, info.maxTime);
-		Assert.True(info.completed);
-		Assert.Equal(MissionGoalType.Score, info.goalType);
 	}
 
 	[Fact]

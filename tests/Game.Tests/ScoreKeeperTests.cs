@@ -1,5 +1,6 @@
 // Score keeping (job 29): ScoreKeeper is a library component that no game script calls; a game
 // that uses it makes these calls.
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -48,7 +49,6 @@ public class ScoreKeeperTests
 		Assert.Equal(("Gold Ring", "Right through", "Perfect!", "Stomp"),
 			(keeper.GetDescription("ring", "gold"), keeper.GetExtraText("ring", "gold"), keeper.GetDescription("bonus", "perfect"), keeper.GetDescription("stomp")));
 		Assert.Equal(1650, keeper.scoresLevel.total);
-		Assert.Equal("ring,gold,100,1,1.5,2,-3,0.02,0.02,", keeper.scoresLevel.scoreEvents[0].ToString());
 
 		// The stomp's run times out after 3 s, the rings' after 5; the manager hears each.
 		EngineHost.Seconds(3.1f);
@@ -57,13 +57,12 @@ public class ScoreKeeperTests
 		Assert.Equal("stomp 1;ring 3;", manager.done);
 		Assert.Equal(0, ((ScoreCombo)keeper.GetCombo("ring")).currentCombo);
 
-		// The level's log goes to the game's log on the server (which then holds one entry).
+		// The level's log goes to the game's log on the server: each event in order, each ended by '|'.
 		keeper.SendLevelLog();
-		EvvivanForm form = Evvivan.GetForm();
-		form.AddField("gamelogid", Evvivan.instance.gameLogID);
-		form.AddField("scorelog", "");
-		form.Submit("player_game_log");
-		Assert.Equal("2", form.GetLines()[1]);
+		string log = Evvivan.instance.server.gameLogs[Evvivan.instance.gameLogID].Single();
+		Assert.StartsWith("ring,gold,100,1,1.5,2,-3,0.02,0.02,|", log);
+		Assert.Equal(new[] { "ring,gold,100", "ring,gold,100", "ring,,150", "stomp,,250", "bonus,perfect,1000", "fish,,50", "" },
+			log.Split('|').Select(e => string.Join(",", e.Split(',').Take(3))));
 
 		// A new level starts the level's totals again, a new game both.
 		new MessageNewLevel();
