@@ -1,7 +1,8 @@
 // The host program: registers the levels, loads level 0 and runs frames from typed commands,
 // one a line (see README.md). Options: --memory MB sets the card's video memory, --card NAME its
 // name (the vendor its first word), --web URL makes it a web build at that page, --editor plays
-// it as in the editor, --auto turns on the automatic graphics settings.
+// it as in the editor, --auto turns on the automatic graphics settings, --stream S streams the
+// levels after level 0 in one after another, S seconds each.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -23,6 +24,7 @@ namespace Example
 				else if (args[i] == "--web") url = args[++i];
 				else if (args[i] == "--editor") Application.isEditor = true;
 				else if (args[i] == "--auto") auto = true;
+				else if (args[i] == "--stream") EngineHost.streamSeconds = Number(args[++i]);
 			}
 			EngineHost.LoadFirstLevel(0);
 			if (auto) PerformanceManager.instance.autoChangeSettings = true;

@@ -16,10 +16,18 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { LoadLevel(IndexOf(name)); }
 
-		public static bool CanStreamedLevelBeLoaded(int index) { return World.levels.ContainsKey(index); }
-		public static bool CanStreamedLevelBeLoaded(string name) { return IndexOf(name) >= 0; }
-		public static float GetStreamProgressForLevel(int index) { return CanStreamedLevelBeLoaded(index) ? 1 : 0; }
-		public static float GetStreamProgressForLevel(string name) { return CanStreamedLevelBeLoaded(name) ? 1 : 0; }
+		public static bool CanStreamedLevelBeLoaded(int index) { return GetStreamProgressForLevel(index) >= 1; }
+		public static bool CanStreamedLevelBeLoaded(string name) { return CanStreamedLevelBeLoaded(IndexOf(name)); }
+
+		// With EngineHost.streamSeconds S, level k (k >= 1) streams in from (k-1)·S to k·S seconds of
+		// play; without it every registered level is in.
+		public static float GetStreamProgressForLevel(int index)
+		{
+			if (!World.levels.ContainsKey(index)) return 0;
+			float s = EngineHost.streamSeconds;
+			return s > 0 ? Mathf.Clamp01(Time.realtimeSinceStartup / s - (index - 1)) : 1;
+		}
+		public static float GetStreamProgressForLevel(string name) { return GetStreamProgressForLevel(IndexOf(name)); }
 
 		static int IndexOf(string name)
 		{

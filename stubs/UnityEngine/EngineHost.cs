@@ -13,6 +13,7 @@ namespace UnityEngine
 	public static class EngineHost
 	{
 		public static float frameTime = 0.02f;
+		public static float streamSeconds;          // see Application.GetStreamProgressForLevel
 		public static bool echoLog;                 // also print log lines to Console.Out
 		public static readonly List<string> LogLines = new List<string>();
 		public static event Action<string> Logged;
@@ -31,6 +32,7 @@ namespace UnityEngine
 			Input.Clear();
 			LogLines.Clear();
 			frameTime = 0.02f;
+			streamSeconds = 0;
 			Time.fixedDeltaTime = 0.02f;
 			Time.timeScale = 1;
 			Application.isEditor = false;

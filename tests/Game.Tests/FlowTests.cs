@@ -133,11 +133,11 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void HubLoadShowsProgressAndHintsUntilTheHubCanLoad()
+	public void HubLoadShowsProgressAndHintsUntilTheHubHasStreamedIn()
 	{
-		// Hub2's level has not streamed in yet, so the flow goes through the hub load screen.
-		Session.Start();
-		GlobalGame.use.hubList[1].levelID = 7;
+		// The levels after 0 stream in 3 s each, so Hub2 (level 6) is in at 18 s and the flow
+		// goes through the hub load screen.
+		Session.Start(() => EngineHost.streamSeconds = 3);
 		GlobalGame.use.StartCoroutine(GlobalGame.use.FlowHub(Hubs.Hub2));
 		EngineHost.Frames(2);
 		Assert.Equal((int)Levels.HubLoad, Application.loadedLevel);
@@ -147,12 +147,12 @@ public class FlowTests
 		for (int i = 0; i < 10; i++) { shown.Add(EngineHost.ScreenText[1]); EngineHost.Seconds(1.5f); }
 		Assert.Subset(new HashSet<string>(hints), shown);
 		Assert.True(shown.Count > 1);
+		Assert.Equal("Downloading \"Hub2\" ... 1.33%", EngineHost.ScreenText[0]);	// 15.04 s
 
-		EngineHost.RegisterLevel(7, "Hub2", () => { });	// streamed in
-		EngineHost.Frame();
+		EngineHost.Seconds(3);
 		Assert.Equal("Play Level", EngineHost.ScreenText[0]);
 		Click("Play Level");
-		Assert.Equal(7, Application.loadedLevel);
+		Assert.Equal((int)Levels.Hub2, Application.loadedLevel);
 		Assert.True(LoadingOverlay.instance.graphic.enabled);
 		NoErrors();
 	}
