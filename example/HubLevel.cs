@@ -36,11 +36,13 @@ namespace Example
 			return level;
 		}
 
-		// Where the bronto starts, the ground (land layer) and a wall to knock into.
+		// Where the bronto starts, the ground (land layer, its top at height 0 under the whole hub)
+		// and a wall to knock into.
 		static void Placements()
 		{
 			Build.Object("BrontoSpawn", null, new Vector3(0, 20, 0)).tag = "BrontoSpawn";
-			GameObject ground = Build.Object("Ground");
+			GameObject ground = Build.Object("Ground", null, new Vector3(0, -0.5f, 0));
+			ground.transform.localScale = new Vector3(250, 1, 250);
 			ground.layer = Layers.Land;
 			Build.Add<Collider>(ground);
 			Build.Add<Collider>(Build.Object("Wall", null, new Vector3(0, 20, 12)));
@@ -73,7 +75,8 @@ namespace Example
 		}
 
 		// The main camera follows the bronto; the red and blue cameras follow it with lag and
-		// render the two dimensions, which RGBCam merges. The GUI camera shows the cube and radar.
+		// render the two dimensions, which RGBCam (at the main camera) merges. The GUI camera shows
+		// the cube and radar.
 		static void Cameras(GameLevel level)
 		{
 			GameObject main = Build.Object("Main Camera");
@@ -94,7 +97,7 @@ namespace Example
 			blue.outputRT = Target("BlueOutput");
 			level.cameras = new Camera[] { red.camera, blue.camera };
 
-			GameObject merge = Build.Object("RGBCam");
+			GameObject merge = Build.Object("RGBCam", main.transform);
 			Build.Add<Camera>(merge).backgroundColor = Color.red;
 			RGBCam rgb = Build.Add<RGBCam>(merge);
 			rgb.redRT = red.outputRT;
@@ -201,6 +204,7 @@ namespace Example
 			alpha.alphaDeathReference = Build.Texture("PlantDeathAlpha");
 
 			GameObject block = Build.Object("CameraBlock", null, new Vector3(0, 20, -15));
+			block.transform.localScale = new Vector3(20, 20, 10);
 			Build.Add<Collider>(block);
 			Build.Add<DimensionSpecificCameraCollider>(block);
 		}

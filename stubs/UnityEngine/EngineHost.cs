@@ -122,6 +122,7 @@ namespace UnityEngine
 				if (c is Behaviour b && !b.enabled) sb.Append(" (disabled)");
 				sb.Append(':');
 				if (c is Renderer r) sb.Append(" sharedMaterial=").Append(Text(r.sharedMaterial, 0)).Append(';');
+				if (c is ParticleEmitter pe) sb.Append(" particleCount=").Append(pe.particles.Length).Append(';');
 				foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 					sb.Append(' ').Append(f.Name).Append('=').Append(Text(f.GetValue(c), 0)).Append(';');
 				sb.Append('\n');

@@ -36,11 +36,12 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
 		public bool SetPass(int pass) { return true; }
 
-		// Its values as text, for EngineHost.Show.
+		// Its values as text (the texture offset once moved), for EngineHost.Show.
 		internal string Describe()
 		{
 			var parts = new List<string>();
 			foreach (var pair in properties) parts.Add(pair.Key + "=" + (pair.Value is Object o ? o.name : pair.Value));
+			if (mainTextureOffset.sqrMagnitude > 0) parts.Add("mainTextureOffset=" + mainTextureOffset);
 			return name + " {" + string.Join("; ", parts) + "}";
 		}
 

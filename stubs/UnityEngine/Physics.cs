@@ -1,5 +1,6 @@
 // Stand-in for the game engine (UnityEngine): physics without collision solving. Rigidbodies
-// integrate forces, gravity and drag; contacts are declared by the host (EngineHost.Touch).
+// integrate forces, gravity and drag; contacts are declared by the host (EngineHost.Touch); rays
+// and overlaps find colliders as boxes.
 using System;
 using System.Collections.Generic;
 
@@ -19,18 +20,35 @@ namespace UnityEngine
 		}
 		internal static readonly List<Contact> contacts = new List<Contact>();
 
-		// Nothing is there to hit.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
 		}
+
+		// The nearest collider on the mask's layers that the ray enters within distance.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			hitInfo = new RaycastHit();
-			return false;
+			hitInfo = new RaycastHit { distance = float.MaxValue };
+			foreach (var c in Colliders())
+				if ((layerMask >> c.gameObject.layer & 1) != 0 && c.Enter(ray) is float d && d <= distance && d < hitInfo.distance)
+					hitInfo.distance = d;
+			return hitInfo.distance <= distance;
 		}
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			return Colliders().FindAll(c => (c.Nearest(position) - position).sqrMagnitude <= radius * radius).ToArray();
+		}
+
+		static List<Collider> Colliders()
+		{
+			var list = new List<Collider>();
+			foreach (var go in World.Live())
+				if (go.active)
+					foreach (var c in go.components)
+						if (c is Collider k && !k.destroyed) list.Add(k);
+			return list;
+		}
 		public static void IgnoreCollision(Collider collider1, Collider collider2) { }
 
 		// After a fixed step's FixedUpdate: every body moves, then the contacts report.
@@ -150,7 +168,40 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component { }
+	// A box of its object's scale around its position, turned with it: in local space the cube
+	// from -0.5 to 0.5.
+	public class Collider : Component
+	{
+		// How far along the ray it enters the box; none for a miss or a start inside.
+		internal float? Enter(Ray ray)
+		{
+			Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			Slab(o.x, d.x, ref near, ref far);
+			Slab(o.y, d.y, ref near, ref far);
+			Slab(o.z, d.z, ref near, ref far);
+			return near >= 0 && near <= far ? near : (float?)null;
+		}
+
+		static void Slab(float o, float d, ref float near, ref float far)
+		{
+			if (d == 0)
+			{
+				if (Math.Abs(o) > 0.5f) near = float.PositiveInfinity;
+				return;
+			}
+			float a = (-0.5f - o) / d, b = (0.5f - o) / d;
+			near = Math.Max(near, Math.Min(a, b));
+			far = Math.Min(far, Math.Max(a, b));
+		}
+
+		// The box's point nearest p.
+		internal Vector3 Nearest(Vector3 p)
+		{
+			Vector3 l = transform.InverseTransformPoint(p);
+			return transform.TransformPoint(new Vector3(Mathf.Clamp(l.x, -0.5f, 0.5f), Mathf.Clamp(l.y, -0.5f, 0.5f), Mathf.Clamp(l.z, -0.5f, 0.5f)));
+		}
+	}
 
 	public class CharacterController : Collider
 	{

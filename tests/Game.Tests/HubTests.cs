@@ -95,6 +95,20 @@ public class HubTests
 	}
 
 	[Fact]
+	public void NearTheGroundTheLandingMotionBlendsIn()
+	{
+		Session.ToHub(Hubs.Hub1);
+		Bronto bronto = GameLevel.instance.bronto;
+		// 6 above the ground's top, still: halfway from 10 to 2, eased to 1 - sin 45°.
+		bronto.transform.position = new Vector3(0, 6, 0);
+		EngineHost.Frame();
+		Assert.True(bronto.landingAnimator.downRay);
+		Assert.Equal(6, bronto.landingAnimator.downRayHit.distance, 3);
+		Assert.Equal(1 - Mathf.Sin(Mathf.PI / 4), bronto.motionManager.motions[1].strength, 3);
+		NoErrors();
+	}
+
+	[Fact]
 	public void KnocksShakeTheCameraAndStunTheBronto()
 	{
 		Session.ToHub(Hubs.Hub1);

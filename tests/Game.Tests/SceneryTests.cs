@@ -68,8 +68,10 @@ public class SceneryTests
 		Assert.Equal(45, Turned(turn0, windmill.eulerAngles.z), 2);
 		Assert.Equal(100, Turned(spin0, pinwheel.eulerAngles.y), 2);
 		Assert.Equal(new Vector2(0, -0.5f * Time.time), Find("Waterfall").renderer.sharedMaterial.mainTextureOffset);
-		// The sign at (10, 5, 10) turns about its upright only, its back to RGBCam at the origin.
-		Assert.True((Find("Sign").transform.eulerAngles - new Vector3(0, 45, 0)).magnitude < 0.01f);
+		// The sign turns about its upright only, its back to RGBCam at the main camera.
+		Transform sign = Find("Sign").transform;
+		Vector3 to = Camera.main.transform.position - sign.position;
+		Assert.True(Vector3.Angle(-sign.forward, new Vector3(to.x, 0, to.z)) < 0.1f && sign.up == Vector3.up);
 		Assert.Equal(250, Find("DustMimic").particleEmitter.particles.Length);
 		Assert.Equal(Find("DustParticles").particleEmitter.particles[7].position, Find("DustMimic").particleEmitter.particles[7].position);
 
