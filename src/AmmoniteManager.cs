@@ -33,11 +33,14 @@ public class AmmoniteManager : MonoBehaviour
 			return;
 		
 		// move
-		foreach (Ammonite ammonite in ammonites)
+		foreach (Ammonite ammonite in ammonites.ToArray())
 		{			
+			// A ragdolled (destroyed) ammonite leaves the list, so that Spawn replaces it.
+			if (!ammonite)
+				ammonites.Remove(ammonite);
 			// Creatures more than spawnDistance from the bronto are moved to a fresh free spot
 			// near it instead of being destroyed.
-			if ((ammonite.transformC.position - GameLevel.instance.bronto.transformC.position).sqrMagnitude > (spawnDistance * spawnDistance))
+			else if ((ammonite.transformC.position - GameLevel.instance.bronto.transformC.position).sqrMagnitude > (spawnDistance * spawnDistance))
 			{
 				var targetLocation = FindFreeLocation();
 				ammonite.transformC.position = targetLocation;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Frames per second, counted over each updateInterval of real time.
+/// Frames per second of the frames counted so far; the count starts again each updateInterval
+/// of real time.
 /// </summary>
 [AddComponentMenu("Managers/FPS")]
 public class FPS : MonoBehaviour {
@@ -24,8 +25,8 @@ public class FPS : MonoBehaviour {
 		frames++;
 		
 		float elapsed = Time.realtimeSinceStartup - intervalStart;
+		fps = frames / elapsed;
 		if (elapsed >= updateInterval) {
-			fps = frames / elapsed;
 			frames = 0;
 			intervalStart = Time.realtimeSinceStartup;
 		}

@@ -43,11 +43,11 @@ public static class Helpers {
 	}
 	
 	/// <summary>
-	/// Minutes, seconds and hundredths: 65.3 gives "1:05.30".
+	/// Minutes, seconds and hundredths: 65.3 gives "1:05.30", -1 gives "-0:01.00".
 	/// </summary>
 	public static string FloatToTimeString(float seconds) {
-		int hundredths = (int)(seconds * 100 + 0.5f);
-		return string.Format("{0}:{1:00}.{2:00}", hundredths / 6000, hundredths / 100 % 60, hundredths % 100);
+		int hundredths = (int)(Mathf.Abs(seconds) * 100 + 0.5f);
+		return string.Format("{0}{1}:{2:00}.{3:00}", seconds < 0 ? "-" : "", hundredths / 6000, hundredths / 100 % 60, hundredths % 100);
 	}
 	
 	/// <summary>

@@ -207,12 +207,12 @@ public class MissionManager : MonoBehaviour {
 						// Goals are strict: a best score equal to the goal does not complete it.
 						if(currentInfo.scoresUser[0].score > currentInfo.goalNormal) {
 							currentInfo.goalNormalComplete = true;
-							currentMission.UnlockExtras(EnumUnlockType.Normal, false);
+							currentMission.UnlockExtras(EnumUnlockType.Normal, initialLoadComplete);
 						}
 						
 						if(currentInfo.scoresUser[0].score > currentInfo.goalExpert) {
 							currentInfo.goalExpertComplete = true;
-							currentMission.UnlockExtras(EnumUnlockType.Expert, false);
+							currentMission.UnlockExtras(EnumUnlockType.Expert, initialLoadComplete);
 						}
 					}
 					

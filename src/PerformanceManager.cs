@@ -27,6 +27,7 @@ public class PerformanceManager : MonoBehaviour {
 	private Camera secondaryCam;
 	private bool blurDisabled = false;
 	private bool apatosaurusShaderDisabled = false;
+	private int loops = 0;
 	
 	[HideInInspector]
 	public bool hardwareTestFailed = false;
@@ -117,7 +118,7 @@ public class PerformanceManager : MonoBehaviour {
 			DreamOverlay.instance.disableDreamOverlay = true;
 		}
 		
-		StartCoroutine(GraphicsUpdateLoop());
+		StartCoroutine(GraphicsUpdateLoop(++loops));
 	}
 	
 	private void CheckHardware() {
@@ -159,8 +160,9 @@ public class PerformanceManager : MonoBehaviour {
 		UpdateFarClips();
 	}
 	
-	IEnumerator GraphicsUpdateLoop() {
-		while(true) {
+	// Each level load starts a new loop, which ends the one before.
+	IEnumerator GraphicsUpdateLoop(int loop) {
+		while(loop == loops) {
 			if(autoChangeSettings) {
 				// A dead band is used. With a target of 20 and an epsilon of 5, settings change
 				// only below 15 or above 25 fps.

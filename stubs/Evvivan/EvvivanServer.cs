@@ -91,7 +91,8 @@ public class EvvivanServer
 		return lines;
 	}
 	
-	// Stores the score; lines 1 to 3 are its rank among the player's, today's and all scores.
+	// Stores the score, unless it is 0 or below (a failed run's); lines 1 to 3 are its rank among
+	// the player's, today's and all scores.
 	private string NewMissionScore(Dictionary<string, string> fields, string user)
 	{
 		Score score = new Score();
@@ -102,7 +103,7 @@ public class EvvivanServer
 		score.rawScore = int.Parse(fields["scoreData.rawScore"], CultureInfo.InvariantCulture);
 		score.time = float.Parse(fields["scoreData.time"], CultureInfo.InvariantCulture);
 		score.day = DateTime.Now.Date;
-		scores.Add(score);
+		if (score.score > 0) scores.Add(score);
 		
 		List<Score> better = scores.Where(s => s.missionID == score.missionID && s.score > score.score).ToList();
 		return "OK"

@@ -35,6 +35,8 @@ public class HelpersTests
 		Assert.Equal("0:00.00", Helpers.FloatToTimeString(0));
 		Assert.Equal("1:05.30", Helpers.FloatToTimeString(65.3f));
 		Assert.Equal("1:00.00", Helpers.FloatToTimeString(59.999f));
+		// A failed run's time of -1.
+		Assert.Equal("-0:01.00", Helpers.FloatToTimeString(-1));
 	}
 
 	[Fact]

@@ -196,6 +196,23 @@ public class HubTests
 	}
 
 	[Fact]
+	public void EachHubLoadRunsOneSettingsLoop()
+	{
+		// Automatic settings: at 50 frames a second the hub loaded again keeps its far clips.
+		Session.ToHub(Hubs.Hub1);
+		PerformanceManager.instance.autoChangeSettings = true;
+		Application.LoadLevel(5);
+		EngineHost.Seconds(1);
+		Assert.Equal(500, BlueCam.instance.camera.farClipPlane);
+		// At 10, loaded once more: one step down at once and one every 5 s, by a single loop.
+		EngineHost.frameTime = 0.1f;
+		Application.LoadLevel(5);
+		EngineHost.Seconds(10.5f);
+		Assert.Equal(350, BlueCam.instance.camera.farClipPlane);
+		NoErrors();
+	}
+
+	[Fact]
 	public void RadarPlacesBlipsAroundTheBrontoWithHeightArrows()
 	{
 		Session.ToHub(Hubs.Hub1);

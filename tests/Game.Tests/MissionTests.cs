@@ -60,7 +60,7 @@ public class MissionTests
 		Assert.Equal(new[] { "Ring Run", "Platform Hop", "Fruit Basket", "The Gauntlet", "Test Flight" },
 			new[] { "RingMission", "PlatformMission", "CollectibleMission", "GauntletMission", "DebugMission" }.Select(n => Mission(n).info.name));
 		Assert.True(MissionManager.instance.allMissions.All(m => m.loaded));
-		Assert.Equal((2000, 2600, 60f, 10), (ring.info.goalNormal, ring.info.goalExpert, ring.info.maxTime, ring.info.scorePerSecond));
+		Assert.Equal((2000, 2500, 60f, 10), (ring.info.goalNormal, ring.info.goalExpert, ring.info.maxTime, ring.info.scorePerSecond));
 		Assert.Empty(ring.info.scoresUser);
 		Assert.False(ring.info.completed);
 		Assert.Null(Find("UnlockedArch(Clone)"));
@@ -95,7 +95,7 @@ public class MissionTests
 		Assert.True(MissionSummary.instance == null);
 		EngineHost.Seconds(1.1f);
 		EngineHost.Part(Find("FootLeft"), start);
-		Shows("Ring Run", "Goal:", "GoalExpertIcon", "2,600", "GoalNormalIcon", "2,000",
+		Shows("Ring Run", "Goal:", "GoalExpertIcon", "2,500", "GoalNormalIcon", "2,000",
 			"Fly through every ring before the time runs out.", "Hint: The next ring opens when you pass the last one.",
 			"Personal Best:", "GoalUnfinishedIcon", "No scores!", "Online Best:", "GoalUnfinishedIcon", "No scores!",
 			"Close", "Play Mission");
@@ -149,19 +149,19 @@ public class MissionTests
 		Assert.Empty(All<Ring>());
 		DataMissionScore record = mission.info.thisRecord;
 		Assert.Equal((2578, 2, 2), (record.score, record.rankToday, record.rankAllTime));
-		Assert.True(mission.info.goalNormalComplete && !mission.info.goalExpertComplete);
-		Assert.Contains("Log: Achievement earned: 26", EngineHost.LogLines);
-		Shows("Ring Run", "Results:", "2,578", "0:02.20", "GoalNormalIconLarge",
-			"Congrats!  You passed this mission.  Try to earn an expert medal by scoring at least 2,600!",
+		Assert.True(mission.info.goalNormalComplete && mission.info.goalExpertComplete);
+		Assert.Contains("Log: Achievement earned: 27", EngineHost.LogLines);
+		Shows("Ring Run", "Results:", "2,578", "0:02.20", "GoalExpertIconLarge",
+			"Congrats!  That was your best score yet!  But can you beat Rex's score of 2,590?",
 			"Score Details:", "Today's Rank", "All-Time Rank", "Time Bonus", "Rings", "2", "2", "+578", "+2,000 (4 / 4)",
 			"Records:", "Show Online (All-Time)", "Show Online (Today)", "Show My Scores",
-			"Online (All-Time)", "GoalNormalIcon", "2,590", "Rex", "GoalNormalIcon", "2,578", "Guest", "Retry", "Return to Game");
+			"Online (All-Time)", "GoalExpertIcon", "2,590", "Rex", "GoalExpertIcon", "2,578", "Guest", "Retry", "Return to Game");
 		EngineHost.Click("Show Online (Today)");
 		EngineHost.Frames(2);
-		Shows("Online (Today)", "GoalNormalIcon", "2,590", "Rex", "GoalNormalIcon", "2,578", "Guest", "Retry");
+		Shows("Online (Today)", "GoalExpertIcon", "2,590", "Rex", "GoalExpertIcon", "2,578", "Guest", "Retry");
 		EngineHost.Click("Show My Scores");
 		EngineHost.Frames(2);
-		Shows("Your Best", "GoalNormalIcon", "2,578", "Guest", "Retry");
+		Shows("Your Best", "GoalExpertIcon", "2,578", "Guest", "Retry");
 
 		// Retry: the bronto back at the mission's start, the rings anew.
 		EngineHost.Click("Retry");
@@ -177,7 +177,7 @@ public class MissionTests
 	[Fact]
 	public void UnorderedRingsOpenTogetherAndTheLastEndsTheMission()
 	{
-		// Hub2's Sky Rings has no end trigger.
+		// Hub2's Sky Rings has no end trigger; both rings in a second beat its expert goal.
 		Session.ToHub(Hubs.Hub2);
 		Mission mission = Play(1);
 		Assert.Equal("Sky Rings", mission.info.name);
@@ -187,6 +187,7 @@ public class MissionTests
 		Pass("Ring(Clone)#1");
 		Assert.Null(GameLevel.instance.activeMission);
 		Assert.Equal(2, mission.info.thisRecord.rawScore);
+		Assert.True(mission.info.goalExpertComplete);
 		NoErrors();
 	}
 
@@ -313,6 +314,24 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void AFailedRunIsRankedButNotKept()
+	{
+		// The Gauntlet hit once, then given up: its -100 gets its ranks, but the server keeps no
+		// score of 0 or below, so the mission is not completed.
+		Session.ToHub(Hubs.Hub1);
+		Mission mission = Play(4);
+		EngineHost.Touch(Find("Body"), Find("GauntletHazard"), 6);
+		EngineHost.Frame();
+		EngineHost.Click("X");
+		EngineHost.Seconds(1);
+		DataMissionScore record = mission.info.thisRecord;
+		Assert.Equal((-100, 1, 1, 1), (record.score, record.rankPlayer, record.rankToday, record.rankAllTime));
+		Assert.False(mission.info.completed);
+		Assert.Empty(mission.info.scoresAllTime);
+		NoErrors();
+	}
+
+	[Fact]
 	public void BeatingTheGoalsUnlocksAndReturnToGameShowsTheHighlight()
 	{
 		Session.ToHub(Hubs.Hub1);
@@ -320,24 +339,26 @@ public class MissionTests
 		Assert.Null(Find("HubTransporter(Clone)"));
 
 		// Ring Run's 2,578 beats its goal and brings the hub's best to 5,578, over the 5,100 of
-		// the normal goals: the arch and the transporter to Hub2 appear; only the level unlock
-		// is fresh and queues its highlight.
+		// the normal goals: the arch and the transporter to Hub2 appear, both fresh, each
+		// queueing its highlight.
 		RingRun();
 		Assert.NotNull(Find("UnlockedArch(Clone)"));
 		GameObject transporter = Find("HubTransporter(Clone)");
 		Assert.Equal(new Vector3(0, 0, -60), transporter.transform.position);
 		Assert.Equal(Hubs.Hub2, transporter.GetComponent<HubTransporter>().destination);
-		Assert.Equal(1, CameraQueue.Count());
+		Assert.Equal(2, CameraQueue.Count());
 
-		// The camera fades out, then looks at the transporter with its text.
+		// The camera fades out, then looks at the arch with its text, then at the transporter.
 		EngineHost.Click("Return to Game");
 		EngineHost.Seconds(1.5f);
 		Assert.Equal(CameraState.Objective, CameraControl.instance.state);
 		Assert.Equal("New Unlock!", Camera.main.GetComponent<TextOverlay>().overlayText);
-		Assert.InRange((Camera.main.transform.position - transporter.transform.position).magnitude, 0f, 10.01f);
+		Assert.InRange((Camera.main.transform.position - new Vector3(28, 0, 50)).magnitude, 0f, 10.01f);
 		Shows("New Unlock!");
 		EngineHost.Seconds(2);
 		Assert.Contains("Log: Achievement earned: 31", EngineHost.LogLines);
+		EngineHost.Seconds(5);
+		Assert.InRange((Camera.main.transform.position - transporter.transform.position).magnitude, 0f, 10.01f);
 		EngineHost.Seconds(5);
 		Assert.Equal(CameraState.LockedHorizontalVariableVertical, CameraControl.instance.state);
 		Assert.Equal(string.Empty, Camera.main.GetComponent<TextOverlay>().overlayText);
@@ -351,7 +372,7 @@ public class MissionTests
 		Session.ToHub(Hubs.Hub1);
 		Earlier(("11", 2100));
 		Stand("FootLeft", "HubListPad", 2);
-		Shows("Level Status", "Goal:", "GoalExpertIcon", "8,000", "GoalNormalIcon", "5,100",
+		Shows("Level Status", "Goal:", "GoalExpertIcon", "7,900", "GoalNormalIcon", "5,100",
 			"5 missions are spread out over this area.  Complete each mission to unlock a passageway to a new level!",
 			"Scores:", "0", "GoalUnfinishedIcon", "Fruit Basket", "0", "GoalUnfinishedIcon", "Platform Hop",
 			"2,100", "GoalNormalIcon", "Ring Run", "Play", "0", "GoalUnfinishedIcon", "Test Flight",

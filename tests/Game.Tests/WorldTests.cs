@@ -85,13 +85,8 @@ public class WorldTests
 		Assert.False(allo);
 		Assert.True(Find("RagdollHead").rigidbody.velocity.magnitude > 10);
 
-		// Five ammonites near the bronto; one hit turns into a ragdoll; far ones come back near it.
-		var ammonites = (Ammonite[])Object.FindObjectsOfType(typeof(Ammonite));
-		Assert.Equal(5, ammonites.Length);
-		EngineHost.Touch(Find("Body"), ammonites[0].gameObject, 10);
-		EngineHost.Frames(2);
-		Assert.NotNull(Find("AmmoniteRagdoll(Clone)"));
-		Assert.Equal(4, Object.FindObjectsOfType(typeof(Ammonite)).Length);
+		// Five ammonites near the bronto; far ones come back near it.
+		Assert.Equal(5, Object.FindObjectsOfType(typeof(Ammonite)).Length);
 		bronto.transform.position += new Vector3(500, 0, 0);
 		EngineHost.Frame();
 		foreach (Ammonite a in Object.FindObjectsOfType(typeof(Ammonite)))
@@ -103,6 +98,20 @@ public class WorldTests
 		Assert.InRange(floater.position.z, 15f, 18f);
 		EngineHost.Seconds(3);
 		Assert.InRange(floater.eulerAngles.y, 270f, 330f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AHitAmmoniteTurnsIntoARagdollAndANewOneSpawns()
+	{
+		Session.ToHub(Hubs.Hub1);
+		EngineHost.Frame();
+		var hit = (Ammonite)Object.FindObjectOfType(typeof(Ammonite));
+		EngineHost.Touch(Find("Body"), hit.gameObject, 10);
+		EngineHost.Frames(2);
+		Assert.NotNull(Find("AmmoniteRagdoll(Clone)"));
+		Assert.False(hit);
+		Assert.Equal(5, Object.FindObjectsOfType(typeof(Ammonite)).Length);
 		NoErrors();
 	}
 
