@@ -37,18 +37,10 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Colliders().FindAll(c => (c.Nearest(position) - position).sqrMagnitude <= radius * radius).ToArray();
+			return Array.FindAll(Colliders(), c => (c.Nearest(position) - position).sqrMagnitude <= radius * radius);
 		}
 
-		static List<Collider> Colliders()
-		{
-			var list = new List<Collider>();
-			foreach (var go in World.Live())
-				if (go.active)
-					foreach (var c in go.components)
-						if (c is Collider k && !k.destroyed) list.Add(k);
-			return list;
-		}
+		static Collider[] Colliders() { return (Collider[])Object.FindObjectsOfType(typeof(Collider)); }
 		public static void IgnoreCollision(Collider collider1, Collider collider2) { }
 
 		// After a fixed step's FixedUpdate: every body moves, then the contacts report.
