@@ -53,7 +53,7 @@ public class AllosaurusAnimation : MonoBehaviour {
 		// The roar plays on its own high layer as an additive blend, so it overlays walk or idle
 		// instead of replacing them.
 		animationC["roar"].layer = 10;
-		animationC["roar"].blendMode = AnimationBlendMode.AdditiveReference;
+		animationC["roar"].blendMode = AnimationBlendMode.Additive;
 		
 		targetIndex = startingIndex;
 		animationTimer = Random.Range(minWalkTime, maxWalkTime);

@@ -131,7 +131,7 @@ public class CameraControl : UnityEngine.MonoBehaviour
 			SetState(CameraState.LockedHorizontalVariableVertical);
 		
 		// constraint controls
-		UnityEngine.Mathf.Clamp(distance, minDistance, maxDistance);
+		distance = UnityEngine.Mathf.Clamp(distance, minDistance, maxDistance);
 	}
 
 	public void FixedUpdate()

@@ -45,6 +45,8 @@ public class GUICube : MonoBehaviour
     // Update is called once per frame
     public void Update()
     {
+        // With no time passing the cube stays where it is.
+        if(Time.deltaTime == 0) return;
         // Moves toward desiredPosition by at most speed per second. Nearer than one frame's step,
         // the lerp factor is below 1, so it lands exactly on the target and the equality checks in
         // Hide and Show can end.

@@ -69,7 +69,7 @@ public class GauntletSpawnVolume : MonoBehaviour
             // The chain of rotations turns the enemy's local up axis toward spawnForward, and
             // SpawnEnemy moves the enemy along that up axis. A random yaw of ±randomAngle degrees
             // spreads the paths.
-            Quaternion spawnRot = Quaternion.LookRotation(spawnForward, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle), (float)0);
+            Quaternion spawnRot = Quaternion.LookRotation(spawnForward, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle));
             SpawnEnemy(spawnPos, spawnRot);
             spawnTimer = 0;
         }
@@ -108,7 +108,7 @@ public class GauntletSpawnVolume : MonoBehaviour
                 num = -1;
             // Pre-filled enemies start at random points inside the box rather than on its faces.
             spawnPos = transformC.TransformPoint(new Vector3(UnityEngine.Random.Range(0.5f * -1, 0.5f), UnityEngine.Random.Range(0.5f * -1, 0.5f), UnityEngine.Random.Range(0.5f * -1, 0.5f)));
-            spawnRot = Quaternion.LookRotation((float)(num * -1) * transformC.right, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle), (float)0);
+            spawnRot = Quaternion.LookRotation((float)(num * -1) * transformC.right, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle));
             SpawnEnemy(spawnPos, spawnRot);
         }
         spawnActive = true;

@@ -59,7 +59,7 @@ public class GlobalMouse : MonoBehaviour {
 
 	public  void  LockOn (){
 		if(Screen.lockCursor) return;
-		fakePosition = Input.mousePosition;
+		fakePosition = new Vector3(Input.mousePosition.x / Screen.width, Input.mousePosition.y / Screen.height, 0);
 		Screen.lockCursor = true;
 	}
 

@@ -18,6 +18,9 @@ public class GlowManager : MonoBehaviour {
 		if(instance) {
 			this.enabled = false;
 		}
+		else {
+			instance = this;
+		}
 	}
 
 	/// <summary>

@@ -353,9 +353,9 @@ public class Jetpack : MonoBehaviour
         // dampening when not thrusting
         Vector3 velocityWithoutY = rigidbodyC.velocity;
         velocityWithoutY.y = 0;
-        // The range runs high to low, so dampening rises as planar speed climbs from 1 to 16 and
-        // falls as vertical speed climbs from 2 to 8.
-        float dampenFactor = Helpers.PercentInRange(speedPlanar, 16, 1);    // when going fast dampen more
+        // Dampening rises as planar speed climbs from 1 to 16; the vertical range runs high to low,
+        // so it falls as vertical speed climbs from 2 to 8.
+        float dampenFactor = Helpers.PercentInRange(speedPlanar, 1, 16);    // when going fast dampen more
         dampenFactor *= Helpers.PercentInRange(Mathf.Abs(speedVertical), 8, 2);   // when falling dampen less
         dampenFactor += 0.11f; // don't dampen less than this amount
         rigidbodyC.AddForce(velocityWithoutY * 2.5f * -1 * dampenFactor, ForceMode.Acceleration);

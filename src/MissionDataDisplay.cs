@@ -12,6 +12,7 @@ public class MissionDataDisplay : MonoBehaviour
 	
 	public void OnGUI()
 	{
+		if(!visible) return;
 		GUI.Label( new Rect( Screen.width * 0.5f - 100, Screen.height * 0.8f, 200, 100), labelStr);
 	}
 	

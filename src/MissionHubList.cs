@@ -76,6 +76,7 @@ public class MissionHubList : MonoBehaviour
     /// GUI.color.
     /// </summary>
     private float fade = 0.0f;
+    private bool closing = false;
     
     public void OnGUI()
     {
@@ -141,10 +142,10 @@ public class MissionHubList : MonoBehaviour
                 // Replay is offered only for completed missions.
                 if(mission.info.completed)
                 {
-                    if(GUILayout.Button("Play", "smallbutton", GUILayout.Width(80), GUILayout.Height(32)))
+                    if(GUILayout.Button("Play", "smallbutton", GUILayout.Width(80), GUILayout.Height(32)) && !closing)
                     {
                         // Starts the mission first, then closes the panel; Kill runs over several
-                        // frames, so the button stays live while the panel fades.
+                        // frames, and the buttons do nothing while the panel fades.
                         mission.TeleportBeginMission();
                         StartCoroutine(Kill());
                     }
@@ -192,7 +193,7 @@ public class MissionHubList : MonoBehaviour
         GUILayout.BeginHorizontal();
             GUILayout.FlexibleSpace();
             
-            if(GUILayout.Button("Return to Game", GUILayout.Width(200)))
+            if(GUILayout.Button("Return to Game", GUILayout.Width(200)) && !closing)
                 StartCoroutine(Kill());
             
             GUILayout.FlexibleSpace();
@@ -223,7 +224,7 @@ public class MissionHubList : MonoBehaviour
     
     public IEnumerator FadeIn()
     {
-        while(fade < 1.0f)
+        while(fade < 1.0f && !closing)
         {
             // Times 2 gives a fade of about half a second; fade may pass 1 by up to one frame's
             // step.
@@ -244,6 +245,7 @@ public class MissionHubList : MonoBehaviour
     
     public IEnumerator Kill()
     {
+        closing = true;
         yield return StartCoroutine(FlyCubeOut());
         
         // The object is destroyed only after the cube has gone, so the level is unlocked first.

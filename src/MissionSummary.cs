@@ -22,6 +22,7 @@ public class MissionSummary : MonoBehaviour {
 	private bool thisRunNormalComplete = false,thisRunExpertComplete = false;
 	private bool[] navToggles = new bool[4];
 	private string navName = string.Empty;
+	private bool closing = false;
 
     public static MissionSummary instance;
     /// <summary>
@@ -33,6 +34,7 @@ public class MissionSummary : MonoBehaviour {
             //remove the older game from the scene
             Debug.Log("Error, already an instance. There can be only one!",this);
             Destroy(this.gameObject);
+            return;
         }
         instance = this;
     }
@@ -104,8 +106,8 @@ public class MissionSummary : MonoBehaviour {
 		GUILayout.FlexibleSpace();
 		GUILayout.BeginHorizontal();
 		// Close and Play both end by destroying this panel. Play starts the mission first.
-		if (GUILayout.Button("Close")) StartCoroutine(Kill());
-		if (GUILayout.Button("Play Mission")) {
+		if (GUILayout.Button("Close") && !closing) StartCoroutine(Kill());
+		if (GUILayout.Button("Play Mission") && !closing) {
 			mission.BeginMission();
 			StartCoroutine(Kill());
 		}
@@ -151,12 +153,12 @@ public class MissionSummary : MonoBehaviour {
 
 		// The thresholds are checked from lowest to highest, so each score gets exactly one
 		// message. Scores at or above goalExpert are then compared with the player's best and the
-		// all-time best at index 0 of each list.
+		// all-time best at index 0 of each list, where the list has one.
 		if (thisRunScore < mission.info.goalNormal) desc = string.Format("You need to score at least {0:#,0} points to pass this mission.  Try again!",mission.info.goalNormal);
 		else if (thisRunScore < mission.info.goalExpert) desc = string.Format("Congrats!  You passed this mission.  Try to earn an expert medal by scoring at least {0:#,0}!",mission.info.goalExpert);
 		else if (thisRunScore >= mission.info.goalExpert) {
-			if (mission.info.scoresUser[0].score > thisRunScore) desc = string.Format("Congrats!  You beat the expert score!  Try to beat your all-time record of {0:#,0}!",mission.info.scoresUser[0].score);
-			else if (mission.info.scoresAllTime[0].score > thisRunScore) desc = string.Format("Congrats!  That was your best score yet!  But can you beat {0}'s score of {1:#,0}?",mission.info.scoresAllTime[0].userName,mission.info.scoresAllTime[0].score);
+			if (mission.info.scoresUser.Length > 0 && mission.info.scoresUser[0].score > thisRunScore) desc = string.Format("Congrats!  You beat the expert score!  Try to beat your all-time record of {0:#,0}!",mission.info.scoresUser[0].score);
+			else if (mission.info.scoresAllTime.Length > 0 && mission.info.scoresAllTime[0].score > thisRunScore) desc = string.Format("Congrats!  That was your best score yet!  But can you beat {0}'s score of {1:#,0}?",mission.info.scoresAllTime[0].userName,mission.info.scoresAllTime[0].score);
 			else desc = "Congrats!  That was the best score, ever.  You're #1 on the Internet!  Yay!";
 		}
 		GUILayout.Label(desc);
@@ -215,11 +217,11 @@ public class MissionSummary : MonoBehaviour {
 		GUILayout.EndHorizontal();
 		GUILayout.FlexibleSpace();
 		GUILayout.BeginHorizontal();
-		if (GUILayout.Button("Retry")) {
+		if (GUILayout.Button("Retry") && !closing) {
 			mission.TeleportBeginMission();
 			StartCoroutine(Kill());
 		}
-		if (GUILayout.Button("Return to Game")) {
+		if (GUILayout.Button("Return to Game") && !closing) {
 			CameraControl cam = Object.FindObjectOfType(typeof(CameraControl)) as CameraControl;
 			cam.ShowHighlightQueue();
 			MissionManager.instance.StartCoroutine(MissionManager.instance.CheckLevelAchievements());
@@ -282,7 +284,7 @@ public class MissionSummary : MonoBehaviour {
 		default:
 			break;
 		}
-		ShowRecords(displayData,true,5);
+		if (displayData != null) ShowRecords(displayData,true,5);
 		
 	}
 	
@@ -311,7 +313,7 @@ public class MissionSummary : MonoBehaviour {
 		// The dialog is set before the fade starts, so OnGUI draws it while its alpha rises from
 		// 0.
 		activeDialog = dlg;
-		while (fade < 1) {
+		while (fade < 1 && !closing) {
 			// At 2 per second the fade takes about half a second. The last step can carry fade
 			// slightly past 1.
 			fade += Time.deltaTime*2;
@@ -335,6 +337,7 @@ public class MissionSummary : MonoBehaviour {
 	/// the cube hide can run to the end.
 	/// </summary>
 	public IEnumerator Kill () {
+		closing = true;
 		yield return StartCoroutine(FlyCubeOut());
 		CameraControl.instance.ShowHighlightQueue();
 		Destroy(this.gameObject);

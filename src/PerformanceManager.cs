@@ -70,10 +70,11 @@ public class PerformanceManager : MonoBehaviour {
 	};
 	
 	public void Awake() {
-		// Unlike the other managers, a duplicate still overwrites instance and runs CheckHardware
-		// after asking for its own destruction.
-		if(instance)
+		// A duplicate destroys itself and leaves instance to the first manager.
+		if(instance) {
 			Destroy(gameObject);
+			return;
+		}
 		
 		instance = this;
 		CheckHardware();

@@ -48,7 +48,6 @@ public class RingMission : MonoBehaviour
     public void ScoreRing (Ring ring)
     {
         missionC.info.thisRecord.rawScore++;
-        // scoreDisplay is assigned only at the end of _MissionStart.
         scoreDisplay.score++;
     }
 
@@ -89,6 +88,8 @@ public class RingMission : MonoBehaviour
         // if this mission is starting, do my stuff first. after.
         if (msg.mission == missionC) {
             SpawnRings ();
+            // The range 0 to the ring count gives one point per ring.
+            scoreDisplay = missionC.info.thisRecord.RegisterEvent ("Rings", 0, missionRings.Count, 500);
             // Two frames pass so the new rings run Start and cache their components.
             yield return false;
             yield return false;
@@ -110,9 +111,6 @@ public class RingMission : MonoBehaviour
             } else if (missionMode == RingMissionMode.ordered) {
                 firstRing.Activate ();
             }
-
-            // The range 0 to the ring count gives one point per ring.
-            scoreDisplay = missionC.info.thisRecord.RegisterEvent ("Rings", 0, missionRings.Count, 500);
         }
     }
 

@@ -88,9 +88,10 @@ public class SceneAnimatic : MonoBehaviour {
     
     /// <summary>
     /// Destroys every slide still on screen, stops further slides and caption drawing through
-    /// isDone, and starts the hub flow. A click followed by the natural ending calls this twice.
+    /// isDone, and starts the hub flow once: a later click or the natural ending does nothing.
     /// </summary>
     public void ShowEnd() {
+        if (this.isDone) return;
         System.Collections.IEnumerator enumerator = activeSlides.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
@@ -126,6 +127,7 @@ public class SceneAnimatic : MonoBehaviour {
                 yield break;
             }
         }
+        if (slide == null) yield break;
         slide.position = endPos;
         slide.localScale = endScl;
     }
@@ -154,6 +156,7 @@ public class SceneAnimatic : MonoBehaviour {
                 yield break;
             }
         }
+        if (!slide) yield break;
         float finalAlpha = alphaDest;
         slideColor = slide.material.color;
         slideColor.a = finalAlpha;

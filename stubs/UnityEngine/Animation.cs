@@ -52,5 +52,5 @@ namespace UnityEngine
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
-	public enum AnimationBlendMode { Blend = 0, AdditiveReference = 1 }
+	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 }

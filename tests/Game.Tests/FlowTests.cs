@@ -123,10 +123,14 @@ public class FlowTests
 	public void ClickSkipsTheAnimatic()
 	{
 		ToAnimatic();
-		EngineHost.Seconds(1);
+		// The click comes in the last slide's fade-out, whose end then starts nothing more.
+		EngineHost.Seconds(6.5f);
 		EngineHost.Mouse(true);
 		EngineHost.Frames(2);
 		Assert.Equal((int)Levels.Hub1, Application.loadedLevel);
+		GameLevel hub = GameLevel.instance;
+		EngineHost.Frames(2);
+		Assert.Same(hub, GameLevel.instance);
 		Assert.True(LoadingOverlay.instance.graphic.enabled);
 		Assert.Equal(GlobalGame.use.hubList[0], GlobalGame.use.currentHub);
 		NoErrors();

@@ -62,7 +62,8 @@ public class HubTests
 		EngineHost.Seconds(2);
 		float heading = bronto.transform.eulerAngles.y;
 		Assert.InRange(heading, 30f, 330f);
-		Assert.True(jet.speedForward > 1 && jet.speedPlanar > 1);
+		// Slow flight is damped little, as dampening grows with the planar speed.
+		Assert.True(jet.speedForward > 1 && jet.speedPlanar > 3.5f);
 		// The camera turns after it, lagging; held mouse orbits it.
 		Assert.InRange(Camera.main.transform.eulerAngles.y, 30f, heading);
 		EngineHost.Mouse(true);

@@ -371,7 +371,8 @@ public class MissionTests
 	{
 		Session.ToHub(Hubs.Hub1);
 		Earlier(("11", 2100));
-		Stand("FootLeft", "HubListPad", 2);
+		// Return to Game while the panel still fades in closes it too.
+		Stand("FootLeft", "HubListPad", 1.4f);
 		Shows("Level Status", "Goal:", "GoalExpertIcon", "7,900", "GoalNormalIcon", "5,100",
 			"5 missions are spread out over this area.  Complete each mission to unlock a passageway to a new level!",
 			"Scores:", "0", "GoalUnfinishedIcon", "Fruit Basket", "0", "GoalUnfinishedIcon", "Platform Hop",
@@ -390,6 +391,11 @@ public class MissionTests
 		EngineHost.Frames(2);
 		Assert.Same(Mission("RingMission"), GameLevel.instance.activeMission);
 		Assert.True((GameLevel.instance.bronto.transform.position - new Vector3(20, 2, 17)).magnitude < 0.1f);
+		// A second click while the panel fades out starts nothing more.
+		EngineHost.Click("Play");
+		EngineHost.Seconds(1.5f);
+		Assert.True(MissionSummary.instance == null);
+		Assert.True(CameraControl.instance.listenForMouse);
 		NoErrors();
 	}
 }

@@ -25,7 +25,7 @@ public class SceneryTests
 		GameObject glowCam = Find("GlowCam");
 		Component[] glows = glowCam.GetComponentsInChildren(typeof(GenerateGlow));
 		// No game script makes anything glow; the sign glows through GlowManager's own call.
-		glowCam.GetComponent<GlowManager>().EnableGlow(Find("Sign").renderer);
+		GlowManager.instance.EnableGlow(Find("Sign").renderer);
 		Seen body = Find("Body").AddComponent(typeof(Seen)) as Seen, sign = Find("Sign").AddComponent(typeof(Seen)) as Seen;
 		EngineHost.Frames(2);
 
