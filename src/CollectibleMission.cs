@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// Collectibles are spawned when this mission starts and destroyed when it ends. In Ordered mode
@@ -36,27 +33,25 @@ public class CollectibleMission : MonoBehaviour
     /// </summary>
     public void CollectItem(Collectible thisCollectible)
     {
-        bool flag = true;
+        bool finished = true;
         // Unordered mode finishes once no entry in collectibles is still uncollected. An empty
         // list counts as finished.
         if (missionMode == CollectibleMissionMode.Unordered)
         {
-            System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(collectibles);
-            while (enumerator.MoveNext())
+            foreach (Collectible collectible in collectibles)
             {
-                Collectible collectible = (Collectible)RuntimeServices.Coerce(enumerator.Current, typeof(Collectible));
                 if (!collectible.collected)
                 {
-                    flag = false;
+                    finished = false;
                     break;
                 }
             }
         }
-        else if (missionMode == CollectibleMissionMode.Ordered && ((bool)(UnityEngine.Object)thisCollectible.nextCollectible || !thisCollectible.collected))
-            flag = false;
-        if (!flag)
+        else if (missionMode == CollectibleMissionMode.Ordered && (thisCollectible.nextCollectible || !thisCollectible.collected))
+            finished = false;
+        if (!finished)
             return;
-        if ((bool)(UnityEngine.Object)missionC.endTrigger)
+        if (missionC.endTrigger)
             missionC.endTrigger.Activate(true);
         else
             missionC.EndMission(true);
@@ -69,16 +64,16 @@ public class CollectibleMission : MonoBehaviour
         for (int index = 0; index < collectiblePositions.Length; ++index)
         {
             Collectible collectible = null;
-            string tag = collectiblePositions[RuntimeServices.NormalizeArrayIndex(collectiblePositions, index)].tag;
+            string tag = collectiblePositions[index].tag;
             if (tag == "MissionObjectShared")
-                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleShared, collectiblePositions[RuntimeServices.NormalizeArrayIndex(collectiblePositions, index)].position, MissionManager.instance.collectibleShared.transform.rotation);
+                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleShared, collectiblePositions[index].position, MissionManager.instance.collectibleShared.transform.rotation);
             else if (tag == "MissionObjectDream")
-                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleDream, collectiblePositions[RuntimeServices.NormalizeArrayIndex(collectiblePositions, index)].position, MissionManager.instance.collectibleDream.transform.rotation);
+                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleDream, collectiblePositions[index].position, MissionManager.instance.collectibleDream.transform.rotation);
             else if (tag == "MissionObjectDeath")
-                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleDeath, collectiblePositions[RuntimeServices.NormalizeArrayIndex(collectiblePositions, index)].position, MissionManager.instance.collectibleDeath.transform.rotation);
+                collectible = (Collectible)UnityEngine.Object.Instantiate(MissionManager.instance.collectibleDeath, collectiblePositions[index].position, MissionManager.instance.collectibleDeath.transform.rotation);
             else
             {
-                UnityEngine.Debug.LogError("Collectible placement transform has improper tag", collectiblePositions[RuntimeServices.NormalizeArrayIndex(collectiblePositions, index)]);
+                UnityEngine.Debug.LogError("Collectible placement transform has improper tag", collectiblePositions[index]);
                 break;
             }
             collectible.transform.parent = transform;
@@ -92,11 +87,11 @@ public class CollectibleMission : MonoBehaviour
                 // earlier in the loop skips an entry.
                 if (index > 0)
                 {
-                    Collectible previousCollectible = (Collectible)RuntimeServices.Coerce(collectibles[index - 1], typeof(Collectible));
+                    Collectible previousCollectible = (Collectible)collectibles[index - 1];
                     previousCollectible.nextCollectible = collectible;
                 }
                 else
-                    firstCollectible = (Collectible)RuntimeServices.Coerce(collectibles[0], typeof(Collectible));
+                    firstCollectible = (Collectible)collectibles[0];
             }
         }
     }
@@ -107,21 +102,19 @@ public class CollectibleMission : MonoBehaviour
     /// </summary>
     public IEnumerator _MissionStart(MessageMissionStart msg)
     {
-        if ((UnityEngine.Object)msg.mission == (UnityEngine.Object)missionC)
+        if (msg.mission == missionC)
         {
             SpawnComponents();
             // Waiting one frame lets Mission.BeginMission arm the end trigger first, and that
             // arming is then undone here. This keeps the end trigger inactive until CollectItem
             // arms it again.
             yield return null;
-            if ((bool)(UnityEngine.Object)missionC.endTrigger)
+            if (missionC.endTrigger)
                 missionC.endTrigger.Activate(false);
             if (missionMode == CollectibleMissionMode.Unordered)
             {
-                System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(collectibles);
-                while (enumerator.MoveNext())
+                foreach (Collectible collectible in collectibles)
                 {
-                    Collectible collectible = (Collectible)RuntimeServices.Coerce(enumerator.Current, typeof(Collectible));
                     collectible.gameObject.SetActiveRecursively(true);
                 }
             }
@@ -136,17 +129,14 @@ public class CollectibleMission : MonoBehaviour
     /// </summary>
     public void _MissionEnd(MessageMissionEnd msg)
     {
-        if ((UnityEngine.Object)msg.mission != (UnityEngine.Object)missionC)
+        if (msg.mission != missionC)
             return;
-        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(collectibles);
-        while (enumerator.MoveNext())
+        foreach (Collectible collectible in collectibles)
         {
-            Collectible collectible = (Collectible)RuntimeServices.Coerce(enumerator.Current, typeof(Collectible));
             collectible.gameObject.SetActiveRecursively(false);
             UnityEngine.Object.Destroy(collectible.gameObject);
         }
         collectibles.Clear();
     }
 
-    public void Main() { }
 }

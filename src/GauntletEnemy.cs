@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// A moving obstacle that fades in, travels at a constant velocity, and fades out before it is
@@ -46,7 +43,7 @@ public class GauntletEnemy : MonoBehaviour
         rigidbodyC = rigidbody;
         transformC = transform;
         materialC = renderer.material;
-        colliderC = (Collider)RuntimeServices.Coerce(collider, typeof(Collider));
+        colliderC = collider;
     }
 
     public IEnumerator Start()
@@ -56,10 +53,9 @@ public class GauntletEnemy : MonoBehaviour
         {
             // Alpha climbs from 0 to 1. The last step can go slightly past 1.
             t += Time.deltaTime * fadeTime;
-            float k = t;
-            Color tempMat = materialC.color;
-            tempMat.a = k;
-            materialC.color = tempMat;
+            Color color = materialC.color;
+            color.a = t;
+            materialC.color = color;
             yield return null;
         }
     }
@@ -69,7 +65,7 @@ public class GauntletEnemy : MonoBehaviour
         // The dead flag stops a new Kill coroutine from starting on every frame once the threshold
         // is reached.
         if (!(lifeTimer < lifeSpan - fadeTime) && !dead)
-            StartCoroutine_Auto(Kill());
+            StartCoroutine(Kill());
         transformC.position = transformC.position + velocity * Time.deltaTime;
         lifeTimer += Time.deltaTime;
     }
@@ -81,14 +77,12 @@ public class GauntletEnemy : MonoBehaviour
         while (t > 0)
         {
             t -= Time.deltaTime * fadeTime;
-            float k = t;
-            Color tempMat = materialC.color;
-            tempMat.a = k;
-            materialC.color = tempMat;
+            Color color = materialC.color;
+            color.a = t;
+            materialC.color = color;
             yield return null;
         }
         UnityEngine.Object.Destroy(gameObject);
     }
 
-    public void Main() { }
 }

@@ -23,13 +23,11 @@ public class GauntletMission : MonoBehaviour
 
     public IEnumerator _MissionStart(MessageMissionStart msg)
     {
-        if ((UnityEngine.Object)msg.mission == (UnityEngine.Object)missionC)
+        if (msg.mission == missionC)
         {
-            UnityEngine.Component[] _volumes = volumes;
-            int _length = _volumes.Length;
-            for (int i = 0; i < _length; ++i)
+            for (int i = 0; i < volumes.Length; ++i)
             {
-                ((GauntletSpawnVolume)_volumes[i]).BeginSpawn();
+                ((GauntletSpawnVolume)volumes[i]).BeginSpawn();
                 // One volume is started per frame, which spreads the burst of pre-filled enemies
                 // from each BeginSpawn across several frames.
                 yield return null;
@@ -39,12 +37,11 @@ public class GauntletMission : MonoBehaviour
 
     public void _MissionEnd(MessageMissionEnd msg)
     {
-        if ((UnityEngine.Object)msg.mission == (UnityEngine.Object)missionC)
+        if (msg.mission == missionC)
         {
             for (int index = 0; index < volumes.Length; ++index)
                 ((GauntletSpawnVolume)volumes[index]).EndSpawn();
         }
     }
 
-    public void Main() { }
 }

@@ -54,22 +54,22 @@ public class GauntletSpawnVolume : MonoBehaviour
         if (!(spawnTimer < secondsPerSpawn))
         {
             Vector3 spawnPos = default(Vector3);
-            int num = default(int);
+            int side;
             if (spawnSide == GauntletSpawnSide.Both)
-                num = UnityEngine.Random.Range(0, 2) == 0 ? 1 : -1;
+                side = UnityEngine.Random.Range(0, 2) == 0 ? 1 : -1;
             else
-                num = -1;
+                side = -1;
             // The x position sits on a face of the box, while y and z are random across that face.
             // Values are in local units, scaled by the box size.
-            spawnPos.x = (float)num * transformC.localScale.x * 0.5f;
-            spawnPos.y = (float)UnityEngine.Random.Range(1f * -1, 1f) * transformC.localScale.y * 0.5f;
-            spawnPos.z = (float)UnityEngine.Random.Range(1f * -1, 1f) * transformC.localScale.z * 0.5f;
+            spawnPos.x = side * transformC.localScale.x * 0.5f;
+            spawnPos.y = UnityEngine.Random.Range(-1f, 1f) * transformC.localScale.y * 0.5f;
+            spawnPos.z = UnityEngine.Random.Range(-1f, 1f) * transformC.localScale.z * 0.5f;
             spawnPos = transformC.TransformDirection(spawnPos) + transformC.position;
-            Vector3 spawnForward = (float)(num * -1) * transformC.right;
+            Vector3 spawnForward = -side * transformC.right;
             // The chain of rotations turns the enemy's local up axis toward spawnForward, and
             // SpawnEnemy moves the enemy along that up axis. A random yaw of ±randomAngle degrees
             // spreads the paths.
-            Quaternion spawnRot = Quaternion.LookRotation(spawnForward, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle));
+            Quaternion spawnRot = Quaternion.LookRotation(spawnForward, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler(0, 0, UnityEngine.Random.Range(-randomAngle, randomAngle));
             SpawnEnemy(spawnPos, spawnRot);
             spawnTimer = 0;
         }
@@ -81,7 +81,7 @@ public class GauntletSpawnVolume : MonoBehaviour
         GauntletEnemy enemy = (GauntletEnemy)UnityEngine.Object.Instantiate(enemyPrefab, pos, rot);
         // The lower bound is clamped so the random shrink never exceeds the prefab's current x
         // scale. For example, with scale 1 and randomScale 3, the offset falls in [-1, 3].
-        enemy.transformC.localScale = enemy.transformC.localScale + (float)UnityEngine.Random.Range(Mathf.Clamp(randomScale * -1, enemy.transformC.localScale.x * -1, (float)0), randomScale) * Vector3.one;
+        enemy.transformC.localScale = enemy.transformC.localScale + UnityEngine.Random.Range(Mathf.Clamp(-randomScale, -enemy.transformC.localScale.x, 0), randomScale) * Vector3.one;
         enemy.velocity = enemy.transformC.up * enemyVelocity;
         // Lifetime equals the time taken to cross the box width. For example, width 40 at velocity
         // 20 gives 2 s.
@@ -94,21 +94,16 @@ public class GauntletSpawnVolume : MonoBehaviour
         // flight when the volume is full: rate × crossing time × 0.5. For example, 1 × (40 / 20) ×
         // 0.5 = 1.
         int count = (int)(spawnRate * (transformC.localScale.x / enemyVelocity) * 0.5f);
-        int i;
-        Vector3 spawnPos;
-        int num;
-        Quaternion spawnRot;
-        for (i = 0; i < count; i = i + 1)
+        for (int i = 0; i < count; i++)
         {
-            spawnPos = default(Vector3);
-            num = default(int);
+            int side;
             if (spawnSide == GauntletSpawnSide.Both)
-                num = UnityEngine.Random.Range(0, 2) == 0 ? 1 : -1;
+                side = UnityEngine.Random.Range(0, 2) == 0 ? 1 : -1;
             else
-                num = -1;
+                side = -1;
             // Pre-filled enemies start at random points inside the box rather than on its faces.
-            spawnPos = transformC.TransformPoint(new Vector3(UnityEngine.Random.Range(0.5f * -1, 0.5f), UnityEngine.Random.Range(0.5f * -1, 0.5f), UnityEngine.Random.Range(0.5f * -1, 0.5f)));
-            spawnRot = Quaternion.LookRotation((float)(num * -1) * transformC.right, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(randomAngle * -1, randomAngle));
+            Vector3 spawnPos = transformC.TransformPoint(new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f)));
+            Quaternion spawnRot = Quaternion.LookRotation(-side * transformC.right, -transformC.up) * Quaternion.FromToRotation(Vector3.up, Vector3.forward) * Quaternion.Euler(0, 0, UnityEngine.Random.Range(-randomAngle, randomAngle));
             SpawnEnemy(spawnPos, spawnRot);
         }
         spawnActive = true;
@@ -119,5 +114,4 @@ public class GauntletSpawnVolume : MonoBehaviour
         spawnActive = false;
     }
 
-    public void Main() { }
 }

@@ -13,15 +13,14 @@ public class MessageMissionRequestStart : Message {
     /// </summary>
     public MessageMissionRequestStart(Mission mission) : base("mission") {
         this.mission = mission;
-        // Casting to Component needs mission to be attached to a GameObject.
-        ringMission = ((RingMission)(((Component)(mission)).gameObject.GetComponent(typeof(RingMission))));
-        platformMission = ((PlatformMission)(((Component)(mission)).gameObject.GetComponent(typeof(PlatformMission))));
-        if (((bool)(ringMission))) {
-            missionType = (MissionTypes.ring);
+        ringMission = (RingMission)mission.gameObject.GetComponent(typeof(RingMission));
+        platformMission = (PlatformMission)mission.gameObject.GetComponent(typeof(PlatformMission));
+        if (ringMission) {
+            missionType = MissionTypes.ring;
         }
         else {
-            if (((bool)(platformMission))) {
-                missionType = (MissionTypes.platform);
+            if (platformMission) {
+                missionType = MissionTypes.platform;
             }
         }
     }

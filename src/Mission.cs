@@ -60,7 +60,7 @@ public class Mission : MonoBehaviour
 
     public void Update()
     {
-        if ((UnityEngine.Object)GameLevel.instance.activeMission != (UnityEngine.Object)this)
+        if (GameLevel.instance.activeMission != this)
             return;
         // The mission ends as failed once the timer reaches info.maxTime.
         if (!(missionTimer < info.maxTime))
@@ -72,14 +72,8 @@ public class Mission : MonoBehaviour
 
     public void UnlockExtras(EnumUnlockType type, bool fresh)
     {
-        int i = 0;
-        UnityEngine.Component[] _unlocks = unlocks;
-        int _length = _unlocks.Length;
-        while (i < _length)
-        {
-            ((MissionUnlock)_unlocks[i]).UnlockExtras(type, fresh);
-            i = i + 1;
-        }
+        foreach (MissionUnlock unlock in unlocks)
+            unlock.UnlockExtras(type, fresh);
     }
 
     public void BeginMission()
@@ -89,11 +83,11 @@ public class Mission : MonoBehaviour
         info.attempted = true;
         // The end trigger is armed before the start message goes out. Listeners such as
         // CollectibleMission may disarm it again.
-        if ((bool)(UnityEngine.Object)endTrigger)
+        if (endTrigger)
             endTrigger.Activate(true);
         // Only one mission can be active at a time, so any other active mission is ended as failed
         // first.
-        if ((bool)(UnityEngine.Object)GameLevel.instance.activeMission)
+        if (GameLevel.instance.activeMission)
             GameLevel.instance.activeMission.EndMission(false);
         // The message is built only for its constructor's effect. The object itself is not kept.
         new MessageMissionStart(this);
@@ -114,13 +108,10 @@ public class Mission : MonoBehaviour
         {
             // Achievement IDs: 25 is for completing the mission, 26 for beating the normal goal,
             // and 27 for beating the expert goal.
-            EvvivanAchievements.instance.StartCoroutine_Auto(EvvivanAchievements.instance.Did(25));
+            EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(25));
             info.thisRecord.time = missionTimer;
-            System.Collections.ArrayList eventArray = info.thisRecord.GetEventsSorted();
-            System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(eventArray);
-            while (enumerator.MoveNext())
+            foreach (DataScoreDisplay eventDisplay in info.thisRecord.GetEventsSorted())
             {
-                DataScoreDisplay eventDisplay = (DataScoreDisplay)Boo.Lang.Runtime.RuntimeServices.Coerce(enumerator.Current, typeof(DataScoreDisplay));
                 // Event scores are added before the goal checks so that bonuses count toward them.
                 // A goal must be strictly exceeded; an equal score does not meet it.
                 AddScore(eventDisplay.score * eventDisplay.multiplier);
@@ -128,16 +119,16 @@ public class Mission : MonoBehaviour
             if (info.thisRecord.score > info.goalNormal)
             {
                 info.goalNormalComplete = true;
-                EvvivanAchievements.instance.StartCoroutine_Auto(EvvivanAchievements.instance.Did(26));
+                EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(26));
             }
             if (info.thisRecord.score > info.goalExpert)
             {
                 info.goalExpertComplete = true;
-                EvvivanAchievements.instance.StartCoroutine_Auto(EvvivanAchievements.instance.Did(27));
+                EvvivanAchievements.instance.StartCoroutine(EvvivanAchievements.instance.Did(27));
             }
         }
         // Completion is kept once earned: a later failed run never clears it.
-        info.completed = (bool)(complete || info.completed);
+        info.completed = complete || info.completed;
         new MessageMissionEnd(this);
         EndMissionGUI();
         isActive = false;
@@ -160,7 +151,7 @@ public class Mission : MonoBehaviour
     /// </summary>
     public void SpawnTriggers()
     {
-        if ((bool)(UnityEngine.Object)startTriggerPosition)
+        if (startTriggerPosition)
         {
             string tag = startTriggerPosition.tag;
             if (tag == "MissionObjectShared")
@@ -176,7 +167,7 @@ public class Mission : MonoBehaviour
             }
             startTrigger.transform.parent = transform;
         }
-        if ((bool)(UnityEngine.Object)endTriggerPosition)
+        if (endTriggerPosition)
         {
             string tag = endTriggerPosition.tag;
             if (tag == "MissionObjectShared")
@@ -203,8 +194,7 @@ public class Mission : MonoBehaviour
 
     private void EndMissionGUI()
     {
-        missionGUI.StartCoroutine_Auto(missionGUI.Kill());
+        missionGUI.StartCoroutine(missionGUI.Kill());
     }
 
-    public void Main() { }
 }

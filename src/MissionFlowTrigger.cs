@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Fires after the player's foot has stood in the trigger for activationTime seconds. It fires at
@@ -59,7 +57,7 @@ public class MissionFlowTrigger : MonoBehaviour
             activated = false;
         }
         // An end trigger keeps the active or inactive end blip that Activate gives it.
-        if ((bool)(UnityEngine.Object)missionC && triggerType != MissionTrigger.End)
+        if (missionC && triggerType != MissionTrigger.End)
             UpdateRadarBlip();
         if (!(triggerTimer < activationTime) && !activated)
         {
@@ -68,7 +66,7 @@ public class MissionFlowTrigger : MonoBehaviour
                 case MissionTrigger.Start:
                     // A start request is sent only when no summary is showing and no mission is
                     // active.
-                    if ((UnityEngine.Object)MissionSummary.instance == (UnityEngine.Object)null && (UnityEngine.Object)GameLevel.instance.activeMission == (UnityEngine.Object)null)
+                    if (MissionSummary.instance == null && GameLevel.instance.activeMission == null)
                     {
                         new MessageMissionRequestStart(missionC);
                         activated = true;
@@ -77,7 +75,7 @@ public class MissionFlowTrigger : MonoBehaviour
                 case MissionTrigger.End:
                     // An end trigger completes only its own mission, and only while armed through
                     // Activate(true).
-                    if ((UnityEngine.Object)GameLevel.instance.activeMission == (UnityEngine.Object)missionC && listening)
+                    if (GameLevel.instance.activeMission == missionC && listening)
                     {
                         missionC.EndMission(true);
                         activated = true;
@@ -134,16 +132,11 @@ public class MissionFlowTrigger : MonoBehaviour
 
     public void ActivateParticles(bool active)
     {
-        int i = 0;
-        ParticleEmitter[] _particlesC = particlesC;
-        int _length = _particlesC.Length;
-        while (i < _length)
+        foreach (ParticleEmitter particles in particlesC)
         {
-            ParticleEmitter particles = _particlesC[i];
             // Existing particles are cleared so that toggling the effect takes effect at once.
             particles.ClearParticles();
             particles.emit = active;
-            i = i + 1;
         }
     }
 
@@ -163,9 +156,8 @@ public class MissionFlowTrigger : MonoBehaviour
             ActivateParticles(true);
         if (triggerType == MissionTrigger.End)
             ActivateParticles(false);
-        if ((bool)(UnityEngine.Object)missionC)
+        if (missionC)
             UpdateRadarBlip();
     }
 
-    public void Main() { }
 }

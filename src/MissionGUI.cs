@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 
 [AddComponentMenu("GUI/Mission GUI")]
 [Serializable]
@@ -22,7 +21,7 @@ public class MissionGUI : MonoBehaviour
 	{
 		fade = 0.0f;
 		yield return new WaitForSeconds( 1);
-		StartCoroutine_Auto( FadeIn());
+		StartCoroutine( FadeIn());
 	}
     
 	public 	void Update()
@@ -127,7 +126,7 @@ public class MissionGUI : MonoBehaviour
 	{
 		// Waits for the fade to finish before destroying, so the panel never vanishes at full
 		// opacity.
-		yield return StartCoroutine_Auto( FadeOut());
+		yield return StartCoroutine( FadeOut());
 		Destroy( gameObject);
 	}
 	

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 
 [AddComponentMenu("GUI/Mission Score Display")]
 [Serializable]
@@ -31,7 +30,7 @@ public class MissionScoreDisplay : MonoBehaviour
 		transformC.localPosition = offScreenPosition;
 		// Waits one frame after parenting before starting the slide.
 		yield return null;
-		StartCoroutine_Auto( Show());
+		StartCoroutine( Show());
 	}
 	
 	public void Update()
@@ -44,7 +43,7 @@ public class MissionScoreDisplay : MonoBehaviour
 	
 	public IEnumerator Show()
 	{
-		yield return StartCoroutine_Auto( MoveOnScreen());
+		yield return StartCoroutine( MoveOnScreen());
 		
 		while( textFade < 1)
 		{
@@ -62,7 +61,7 @@ public class MissionScoreDisplay : MonoBehaviour
 			yield return null;
 		}
 		
-		yield return StartCoroutine_Auto( MoveOffScreen());
+		yield return StartCoroutine( MoveOffScreen());
 	}
 	
 	

@@ -9,6 +9,5 @@ namespace UnityEngine
 
 		// Runs the routine at once up to its first yield; the rest runs in the frames (World.Resume).
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartRoutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return World.StartRoutine(this, routine); }
 	}
 }
