@@ -40,10 +40,10 @@ public class AllosaurusController : MonoBehaviour {
 		// ragdoll.
 		wentRagdoll = true;
 		// Make new rag doll
-		GameObject parent = Instantiate(GameLevel.instance.allosaurusRagdollPrefab, transform.position, transform.rotation) as GameObject;
+		GameObject ragdoll = Instantiate(GameLevel.instance.allosaurusRagdollPrefab, transform.position, transform.rotation) as GameObject;
 		
 		// Grab scale from creature and apply to child
-		parent.transform.localScale = transform.localScale;
+		ragdoll.transform.localScale = transform.localScale;
 		
 		// Destroy old creature
 		Destroy(gameObject);

@@ -47,7 +47,7 @@ public class Ammonite : MonoBehaviour
 		// turn		
 		Vector3 direction = Vector3.RotateTowards(
 			-transformC.right, desiredUnitDirection, 
-			turnSpeed * 0.017453292f * Time.deltaTime, 0.0f);
+			turnSpeed * Mathf.Deg2Rad * Time.deltaTime, 0.0f);
 
 		transformC.rotation = transformC.rotation * Quaternion.FromToRotation(-transformC.right, direction);
 

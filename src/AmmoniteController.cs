@@ -25,10 +25,10 @@ public class AmmoniteController : MonoBehaviour {
 	public void GoRagdoll() {
 		wentRagdoll = true;
 		// Make new rag doll
-		GameObject parent = Instantiate(GameLevel.instance.ammoniteRagdollPrefab, transform.position, transform.rotation) as GameObject;
+		GameObject ragdoll = Instantiate(GameLevel.instance.ammoniteRagdollPrefab, transform.position, transform.rotation) as GameObject;
 		
 		// Grab scale from creature and apply to child
-		parent.transform.localScale = transform.localScale;
+		ragdoll.transform.localScale = transform.localScale;
 		
 		// Destroy old creature
 		Destroy(gameObject);

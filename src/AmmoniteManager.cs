@@ -92,8 +92,8 @@ public class AmmoniteManager : MonoBehaviour
 	{
 		// Any collider at all within emptySpaceRadius, the bronto's or a creature's included,
 		// makes the spot unusable.
-		Collider[] collider = Physics.OverlapSphere(loc, emptySpaceRadius);
-		if (collider.Length > 0)
+		Collider[] colliders = Physics.OverlapSphere(loc, emptySpaceRadius);
+		if (colliders.Length > 0)
 			return false;
 		return true;
 	}

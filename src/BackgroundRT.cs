@@ -5,9 +5,6 @@ using UnityEngine;
 public class BackgroundRT : MonoBehaviour {
 	public RenderTexture outputRT;
 	
-	public BackgroundRT(){
-	}
-	
 	public void Start() {
 		// Only a texture not yet created is sized to the screen.
 		if(!outputRT.IsCreated()) {

@@ -8,9 +8,6 @@ public class BlobShadow : MonoBehaviour {
 	private Projector projC;
 
 	
-	public BlobShadow(){
-	}
-	
 	public void Start() {
 		projC = ( Projector )this.GetComponent(typeof(Projector));
 		Messenger.instance.Listen("dimension", this);
@@ -22,12 +19,12 @@ public class BlobShadow : MonoBehaviour {
 	/// </summary>
 	public void _DimensionChange(MessageDimensionChange msg) {
 		if(msg.newDimension == Dimensions.red) {
-			gameObject.layer = 9;
-			projC.ignoreLayers = ~(1 << 9); //everything, but layer 9
+			gameObject.layer = Layers.CameraDream;
+			projC.ignoreLayers = ~(1 << Layers.CameraDream); //everything, but layer 9
 		}
 		else {
-			gameObject.layer = 17;
-			projC.ignoreLayers = ~(1 << 17); //everything, but layer 17
+			gameObject.layer = Layers.CameraDeath;
+			projC.ignoreLayers = ~(1 << Layers.CameraDeath); //everything, but layer 17
 		}
 	}
 	

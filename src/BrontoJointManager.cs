@@ -25,8 +25,8 @@ public class BrontoJointManager : MonoBehaviour {
 		Component[] componentsInChildren = GetComponentsInChildren(typeof(BrontoJoint));
 		joints = new BrontoJoint[componentsInChildren.Length];
 		int i = 0;
-		foreach (Component y in componentsInChildren) {
-			joints[i++] = (BrontoJoint)y;
+		foreach (Component component in componentsInChildren) {
+			joints[i++] = (BrontoJoint)component;
 		}
 		
 		currentStrength = 1.0f;

@@ -44,8 +44,8 @@ public class BrontoLandingAnimator : MonoBehaviour {
     /// Blends landing, flying and walking from height above land layer 22 and planar speed.
     /// </summary>
     public void FixedUpdate () {
-		Ray downRayRay = new Ray(transformC.position, Vector3.up * -1);
-		downRay = Physics.Raycast(downRayRay, out downRayHit, 50, 1 << 22);
+		Ray downRayRay = new Ray(transformC.position, -Vector3.up);
+		downRay = Physics.Raycast(downRayRay, out downRayHit, 50, 1 << Layers.Land);
 		if (downRay) {
 			// Percent is 1 at or below heightLow and 0 at heightHigh or above.
 			percent = 1 - Helpers.PercentInRange(downRayHit.distance, heightLow, heightHigh);

@@ -19,14 +19,14 @@ public class BrontoMotionManager : MonoBehaviour {
 		int i = 0;
 		foreach (BrontoMotionJoint ji in jointStrength) {
 			ji.strength = 0;
-			int j = 0;
+			int motionCount = 0;
 			for (uint k = 0; k < motions.Length; ++k) {
           		ji.strength = ji.strength + motions[k].strength * motions[k].motionJoints[i].strength;
-          		j++;
+          		motionCount++;
           	}
           	// Divides by the motion count, so a joint only reaches full strength if every motion
           	// asks for it at full weight.
-          	ji.strength = Mathf.Clamp01(ji.strength / j);
+          	ji.strength = Mathf.Clamp01(ji.strength / motionCount);
           	// Alive scales every joint, letting stun and the debug key make the ragdoll go slack.
           	ji.joint.SetStrength(bronto.alive * ji.strength);
           	i++;

@@ -10,7 +10,7 @@ public class BrontoRigidbody : MonoBehaviour {
 	
 	public void Awake () {
 		rigidbodyC = this.rigidbody;
-		colliderC = (Collider)this.collider;
+		colliderC = this.collider;
 		initialDrag = rigidbodyC.drag;
 	}
 	

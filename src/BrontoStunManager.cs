@@ -58,9 +58,8 @@ public class BrontoStunManager : MonoBehaviour {
 	}
 	
 	public void _BrontoCollide(MessageBrontoCollide msg) {
-		bool localstunned = true;
 		// Hits are ignored while already stunned, so a stun is never extended.
-		if (stunned == localstunned) return;
+		if (stunned) return;
 		if (msg.area != "head") return;
 
 		if (Time.time < immuneUntil) return;

@@ -69,14 +69,14 @@ public class CameraControl : UnityEngine.MonoBehaviour
 		DreamOverlay.instance.fadeMat.SetColor("_FadeColor", new UnityEngine.Color(0, 0, 0, 0));
 		
 		// Find all of the game cameras
-		UnityEngine.GameObject[] plural = UnityEngine.GameObject.FindGameObjectsWithTag("GameCamera");
+		UnityEngine.GameObject[] cameraObjects = UnityEngine.GameObject.FindGameObjectsWithTag("GameCamera");
 		// One extra slot so Camera.main comes last, after every GameCamera-tagged camera. SetFOV
 		// changes them all.
-		gameCams = new UnityEngine.Camera[plural.Length+1];
+		gameCams = new UnityEngine.Camera[cameraObjects.Length+1];
 		int i = 0;
-		for (i = 0; i < plural.Length; i++)
-			gameCams[i] = plural[i].camera;
-		// After the loop i equals plural.Length, so this fills the extra slot.
+		for (i = 0; i < cameraObjects.Length; i++)
+			gameCams[i] = cameraObjects[i].camera;
+		// After the loop i equals cameraObjects.Length, so this fills the extra slot.
 		gameCams[i] = UnityEngine.Camera.main;
 	}
 	
@@ -180,12 +180,9 @@ public class CameraControl : UnityEngine.MonoBehaviour
 	
 	public void SetState(CameraState newState)
 	{
-		UnityEngine.Vector3 angles = new UnityEngine.Vector3();
-		
-		CameraState state = newState;
-		if (state == CameraState.FreeOrbit)
+		if (newState == CameraState.FreeOrbit)
 		{
-			angles = transform.eulerAngles;
+			UnityEngine.Vector3 angles = transform.eulerAngles;
 			// Keeps pitch continuous: an angle such as 350 becomes -10, so clamping to
 			// xMinLimit..xMaxLimit works.
 			x = angles.x;
@@ -195,9 +192,9 @@ public class CameraControl : UnityEngine.MonoBehaviour
 			// The follow position catches up faster while orbiting by hand.
 			realTargetPosLerpSpeed = 10;
 		}
-		else if (state == CameraState.LockedHorizontalVariableVertical)
+		else if (newState == CameraState.LockedHorizontalVariableVertical)
 			realTargetPosLerpSpeed = 4;
-		else if (state == CameraState.LockedHorizontalLockedVertical || state == CameraState.Objective) { }
+		else if (newState == CameraState.LockedHorizontalLockedVertical || newState == CameraState.Objective) { }
 		else
 			UnityEngine.Debug.LogError("Invalid New Camera State");
 
@@ -217,16 +214,16 @@ public class CameraControl : UnityEngine.MonoBehaviour
 		UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(x, y, 0);
 		UnityEngine.Quaternion smoothed = UnityEngine.Quaternion.Slerp(transform.rotation, rotation, UnityEngine.Time.deltaTime*20);
 		
-		UnityEngine.Vector3 position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, distance * -1)) + realTargetPos;
+		UnityEngine.Vector3 position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -distance)) + realTargetPos;
 		float height = UnityEngine.Mathf.Lerp(0.75f, 3.75f, Helpers.PercentInRange(Jetpack.instance.speedPlanar, 5, 30));
 		position += new UnityEngine.Vector3(0, height, 0);
 		
-		UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+		UnityEngine.RaycastHit hit;
 	    // Only layer 2 blocks the camera, and DimensionSpecificCameraCollider puts
 	    // active-dimension colliders there. On a hit the camera sits 2 units nearer than the hit
 	    // point.
-	    if (UnityEngine.Physics.Raycast(realTargetPos, smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -1.0f), out hit, distance, 1<<2))
-	    	position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, (hit.distance * -1) + 2)) + realTargetPos;
+	    if (UnityEngine.Physics.Raycast(realTargetPos, smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -1.0f), out hit, distance, 1 << Layers.IgnoreRaycast))
+	    	position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -hit.distance + 2)) + realTargetPos;
 		
 		transform.rotation = smoothed;
 		transform.position = position;
@@ -237,26 +234,26 @@ public class CameraControl : UnityEngine.MonoBehaviour
 		// The camera moves closer as speed rises: 8.3 at planar speed 5, down to 6 at speed 30.
 		desiredDistance = UnityEngine.Mathf.Lerp(8.3f, 6, Helpers.PercentInRange(Jetpack.instance.speedPlanar, 5, 30));
 		
-		float xRot = 0;
+		float pitch;
 		// With the defaults, falling at 10 or faster gives a pitch of 60. Standing still gives 35,
 		// and rising at 10 gives -35, which looks up.
 		if (rigidbodyC.velocity.y < 0)
-			xRot = (rotationOffsetHigh-rotationCenter) * UnityEngine.Mathf.Clamp01(UnityEngine.Mathf.Abs(rigidbodyC.velocity.y)/peakSpeed) + rotationCenter;
+			pitch = (rotationOffsetHigh-rotationCenter) * UnityEngine.Mathf.Clamp01(UnityEngine.Mathf.Abs(rigidbodyC.velocity.y)/peakSpeed) + rotationCenter;
 		else
-			xRot = ((((rotationOffsetLow+rotationCenter) * UnityEngine.Mathf.Clamp01(rigidbodyC.velocity.y/peakSpeed)) - rotationCenter) * -1);
+			pitch = ((((rotationOffsetLow+rotationCenter) * UnityEngine.Mathf.Clamp01(rigidbodyC.velocity.y/peakSpeed)) - rotationCenter) * -1);
 		
 		// Forward speed flattens the pitch toward 0. At peakSpeedBehind or faster it is level,
 		// since Lerp clamps its factor.
-		xRot = UnityEngine.Mathf.Lerp(xRot, 0, UnityEngine.Mathf.Abs(Jetpack.instance.speedForward)/peakSpeedBehind);
+		pitch = UnityEngine.Mathf.Lerp(pitch, 0, UnityEngine.Mathf.Abs(Jetpack.instance.speedForward)/peakSpeedBehind);
 		
-		UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(xRot, realTargetRot.eulerAngles.y, 0);
+		UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(pitch, realTargetRot.eulerAngles.y, 0);
 		UnityEngine.Quaternion smoothed = UnityEngine.Quaternion.Slerp(transform.rotation, rotation, UnityEngine.Time.deltaTime*(rotateSpeed));
 		
-		UnityEngine.Vector3 position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, distance * -1)) + realTargetPos;
+		UnityEngine.Vector3 position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -distance)) + realTargetPos;
 		
-		UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
-	    if (UnityEngine.Physics.Raycast(realTargetPos, smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -1.0f), out hit, distance, 1<<2))
-	    	position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, (hit.distance * -1) + 2)) + realTargetPos;
+		UnityEngine.RaycastHit hit;
+	    if (UnityEngine.Physics.Raycast(realTargetPos, smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -1.0f), out hit, distance, 1 << Layers.IgnoreRaycast))
+	    	position = (smoothed * new UnityEngine.Vector3(0.0f, 0.0f, -hit.distance + 2)) + realTargetPos;
 		
 		float height = UnityEngine.Mathf.Lerp(0.75f, 3.75f, Helpers.PercentInRange(Jetpack.instance.speedPlanar, 5, 30));
 		
@@ -271,7 +268,7 @@ public class CameraControl : UnityEngine.MonoBehaviour
 		// position and rotate it appropriately
 		UnityEngine.Quaternion rotation = UnityEngine.Quaternion.Euler(xRot, realTargetRot.eulerAngles.y, 0);
 		
-		UnityEngine.Vector3 position = (rotation * new UnityEngine.Vector3(0.0f, 0.0f, distance * -1)) + realTargetPos;
+		UnityEngine.Vector3 position = (rotation * new UnityEngine.Vector3(0.0f, 0.0f, -distance)) + realTargetPos;
 		
 		transform.rotation = rotation;
 		transform.position = position;

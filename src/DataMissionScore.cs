@@ -100,14 +100,14 @@ public class DataMissionScore : System.IComparable
 	}
 	
 	// Add score
-	public void AddScore(string @event, int score)
+	public void AddScore(string text, int score)
 	{
 		// Make sure it exists
-		if(scoreEvents == null || scoreEvents[@event] == null)
-			RegisterEvent(@event, 0, 0, 1);
+		if(scoreEvents == null || scoreEvents[text] == null)
+			RegisterEvent(text, 0, 0, 1);
 		
 		// Add
-		DataScoreDisplay current = (DataScoreDisplay)scoreEvents[@event];
+		DataScoreDisplay current = (DataScoreDisplay)scoreEvents[text];
 		// Adds to the stored value; the possible score and multiplier stay as they are.
 		current.score += score;
 	}

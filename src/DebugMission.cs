@@ -14,7 +14,7 @@ public class DebugMission : MonoBehaviour
 	// The components, the list is setup when building a new level.
 	public Transform[] spawnPositions;
 	/// <summary>
-	/// Not set in the code shown; CheckComplete in Unordered mode iterates over it, so a null list
+	/// Never set; CheckComplete in Unordered mode iterates over it, so a null list
 	/// throws.
 	/// </summary>
 	public ArrayList missionComponents; // Type: MissionComponent

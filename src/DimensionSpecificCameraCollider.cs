@@ -12,7 +12,7 @@ public class DimensionSpecificCameraCollider : UnityEngine.MonoBehaviour
 		if (GameLevel.instance.activeDimension != dimension)
 			this.gameObject.layer = 0;
 		else
-			this.gameObject.layer = 2;
+			this.gameObject.layer = Layers.IgnoreRaycast;
 	}
 	
 	public void _DimensionChange(MessageDimensionChange msg)
@@ -20,6 +20,6 @@ public class DimensionSpecificCameraCollider : UnityEngine.MonoBehaviour
 		if (msg.newDimension != dimension)
 			this.gameObject.layer = 0;
 		else
-			this.gameObject.layer = 2;
+			this.gameObject.layer = Layers.IgnoreRaycast;
 	}
 }

@@ -46,10 +46,10 @@ public class DustParticles : MonoBehaviour {
 	
 	public void _BrontoSpawn(MessageBrontoSpawn msg) {
 		// Follows the spawned bronto and emits the full burst once per spawn.
-		this.transform.parent = ( ( Component ) msg.bronto ).transform;
+		this.transform.parent = msg.bronto.transform;
 		this.transform.localPosition = Vector3.zero;
 		this.transform.localRotation = Quaternion.identity;
-		targetRigidbody = ( ( Component ) msg.bronto ).rigidbody;
+		targetRigidbody = msg.bronto.rigidbody;
 		this.particleEmitter.Emit( spawnCount );
 	}
 	
@@ -58,18 +58,17 @@ public class DustParticles : MonoBehaviour {
 		if(!targetRigidbody) return;
 		
 		Vector3 pos = transformC.position;
-		Vector3 tran;
-		tran = new Vector3();
+		Vector3 direction;
 		// Local +z now points along the velocity.
 		transformC.LookAt( pos + targetRigidbody.velocity );
 		Particle[] particles = particleEmitterC.particles;
 		for( int i=0; i < particles.Length; i++) {
 			// Particles beyond rezDistance are moved back onto a sphere of that radius.
 			if(( particles[i].position - pos ).sqrMagnitude > sqrRezDistance) {
-				tran = Random.onUnitSphere;
+				direction = Random.onUnitSphere;
 				// Flipping z keeps respawns in the half ahead of the travel direction.
-				if(tran.z < 0) tran.z *= -1;
-				particles[i].position = transformC.TransformPoint( tran * rezDistance );
+				if(direction.z < 0) direction.z *= -1;
+				particles[i].position = transformC.TransformPoint( direction * rezDistance );
 			}
 		}
 		// particles is a copy, so changes apply only once written back.

@@ -37,7 +37,7 @@ public class GenerateGlow : MonoBehaviour {
 		
 		// Taps spread further each pass: with blurSpread 0.6, passes 0, 1, 2 use 0.5, 1.1 and 1.7
 		// texels.
-		float off = 0.5f + (float) iteration * this.blurSpread;
+		float off = 0.5f + iteration * this.blurSpread;
 		
 		// Divided by size to turn texel offsets into UV offsets.
 		float offsetX = off / source.width;
@@ -115,7 +115,7 @@ public class GenerateGlow : MonoBehaviour {
 	}
 	
 	private void Render4TapQuad (float offsetX, float offsetY) {
-		GL.Begin (7); // this is GL.QUADS
+		GL.Begin (GL.QUADS);
 
 		Set4TexCoords (0,0,offsetX,offsetY);	GL.Vertex3 (0.0F,  0.0F, 0.1f);
 		Set4TexCoords (1,0,offsetX,offsetY);	GL.Vertex3 (1.0F,  0.0F, 0.1f);

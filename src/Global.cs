@@ -175,12 +175,12 @@ public class Global : MonoBehaviour
 
 	public IEnumerator WaitForRealSeconds(float time) 
 	{
-		var percentComplete = 0.0f;
+		var elapsed = 0.0f;
 			
 		// Counts unscaled time, so the wait still ends while the game is paused.
-		while (percentComplete < time) 
+		while (elapsed < time) 
 		{
-			percentComplete += Global.realDeltaTime;
+			elapsed += Global.realDeltaTime;
 			yield return null;
 		}
 		

@@ -35,7 +35,7 @@ public class GlobalGame : MonoBehaviour
 	//Title is a special name in the API layer
 	public void _FlowTitle() 
 	{
-		Global.use.StartCoroutine(Global.use.StreamLevel(3)); 
+		Global.use.StartCoroutine(Global.use.StreamLevel((int)Levels.Title)); 
 	}
 	
 	//When FlowGame and ChooseLevel is called, go here
@@ -52,7 +52,7 @@ public class GlobalGame : MonoBehaviour
 	
 	public void FlowAnimatic() 
 	{
-		Global.use.StartCoroutine(Global.use.StreamLevel(4));
+		Global.use.StartCoroutine(Global.use.StreamLevel((int)Levels.Animatic));
 	}
 	
 	public IEnumerator FlowHub(Hubs hub) 
@@ -70,7 +70,7 @@ public class GlobalGame : MonoBehaviour
 		else 
 		{
 			// Otherwise, it's a hub level and we can load the title
-			Application.LoadLevel(2);
+			Application.LoadLevel((int)Levels.HubLoad);
 		}
 	}
 	

@@ -28,7 +28,6 @@ public class GlobalMouse : MonoBehaviour {
 	}
 
 	public void Update () {
-		var self = this;
 		if(Input.GetKeyDown("escape")){
 			Screen.lockCursor = false;
 		}
@@ -36,10 +35,10 @@ public class GlobalMouse : MonoBehaviour {
 		// Fires each lock or unlock callback once per state change, not every frame.
 		if(!Screen.lockCursor && wasLocked) {
 			wasLocked = false;
-		    self.DidUnlockCursor();
+		    DidUnlockCursor();
 		} else if(Screen.lockCursor && !wasLocked) {
 			wasLocked = true;
-			self.DidLockCursor();
+			DidLockCursor();
 		}
 
 		// Raw axis deltas are divided by 500 and clamped to 0..1, so 250 units of movement cross

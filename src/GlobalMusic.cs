@@ -25,25 +25,23 @@ public class GlobalMusic : MonoBehaviour {
 	}
 	
 	public void Start () {
-		var self = this;
 		downloadedClips = new AudioClip[downloadPath.Length];
 	
 		// Playback starts at once; it retries every frame until the first download succeeds.
-		StartCoroutine(self.DownloadAll());
-		StartCoroutine(self.PlaySongs());
+		StartCoroutine(DownloadAll());
+		StartCoroutine(PlaySongs());
 	}
 
 	// Download all the sounds
 	public IEnumerator DownloadAll () {
-		var self = this;
-		for(int i = 0; i < self.downloadPath.Length; i++){
-			string dPath = self.downloadPath[i];
-			WWW sew = new WWW (dPath);
-			yield return sew;
+		for(int i = 0; i < downloadPath.Length; i++){
+			string dPath = downloadPath[i];
+			WWW download = new WWW (dPath);
+			yield return download;
 			
 			// A failed download leaves a null slot, which the picker skips.
-			self.downloadedClips[i] = sew.oggVorbis;
-			if(self.downloadedClips[i] == null) {
+			downloadedClips[i] = download.oggVorbis;
+			if(downloadedClips[i] == null) {
 				Debug.Log("Failed audio download " + dPath);
 			}
 		} 
@@ -51,37 +49,35 @@ public class GlobalMusic : MonoBehaviour {
 	
 	// Pick a random song we downloaded successfully and hasn't played yet
 	public AudioClip  PickRandomSong (){
-		var self = this;
 		var possibleSongs = new UnityScript.Lang.Array();
-		for(int i = 0; i < self.downloadedClips.Length; i++) {
-			if(self.downloadedClips[i] != null) possibleSongs.Add(i);
+		for(int i = 0; i < downloadedClips.Length; i++) {
+			if(downloadedClips[i] != null) possibleSongs.Add(i);
 		}
 
 		if(possibleSongs.length == 0) return null;
 	
 		// Removed all played ones from the pool of possible
-		if(possibleSongs.length == self.playedSongs.length) self.playedSongs.Clear();
-		for(int j = 0; j < self.playedSongs.length; j++) {
-			possibleSongs.Remove(self.playedSongs[j]);
+		if(possibleSongs.length == playedSongs.length) playedSongs.Clear();
+		for(int j = 0; j < playedSongs.length; j++) {
+			possibleSongs.Remove(playedSongs[j]);
 		}
 		
 		// If available play
 		if(possibleSongs.length > 0){
 			// Range with int arguments excludes the max, so this is always a valid index.
 			int songIndex = (int) possibleSongs[Random.Range(0,possibleSongs.length)];
-			self.playedSongs.Add(songIndex);
-			return (self.downloadedClips[songIndex] as AudioClip);
+			playedSongs.Add(songIndex);
+			return downloadedClips[songIndex];
 		}
 		return null;
 	}
 
 	public IEnumerator  PlaySongs (){
-		var self = this;
 		while(true){
-			AudioClip musicClip = self.PickRandomSong();
+			AudioClip musicClip = PickRandomSong();
 			if(musicClip != null){
-				self.GetComponent<AudioSource>().clip = musicClip;
-				self.GetComponent<AudioSource>().Play();
+				GetComponent<AudioSource>().clip = musicClip;
+				GetComponent<AudioSource>().Play();
 				// Waits for the whole clip before picking the next one.
 				yield return new WaitForSeconds( musicClip.length );
 			}

@@ -38,7 +38,6 @@ public class GlobalSound : MonoBehaviour {
 	}
 
 	public void Start(){
-		var self = this;
   		audioC = GetComponent<AudioSource>();
 		// Zero rolloff keeps volume the same whatever the distance to the listener.
 		audioC.rolloffFactor = 0;
@@ -47,16 +46,16 @@ public class GlobalSound : MonoBehaviour {
 		// registered, so no handler ever runs.
 		if (Global.instance.muteSound) {
 			this.enabled = false;
-			self.DeleteSounds(self.brontoStomp);
-			self.DeleteSounds(self.brontoScrape);
-			self.DeleteSounds(self.brontoHappy);
-			self.DeleteSounds(self.brontoSad);
-			self.DeleteSounds(self.ammonite);
-			self.DeleteSounds(self.trilobite);
-			self.DeleteSounds(self.collect);
-			self.DeleteSounds(self.missionStart);
-			self.DeleteSounds(self.missionWin);
-			self.DeleteSounds(self.missionEnd);
+			DeleteSounds(brontoStomp);
+			DeleteSounds(brontoScrape);
+			DeleteSounds(brontoHappy);
+			DeleteSounds(brontoSad);
+			DeleteSounds(ammonite);
+			DeleteSounds(trilobite);
+			DeleteSounds(collect);
+			DeleteSounds(missionStart);
+			DeleteSounds(missionWin);
+			DeleteSounds(missionEnd);
 		} else {
 			Messenger.instance.Listen("bronto", this);
 			Messenger.instance.Listen("mission", this);
@@ -73,22 +72,21 @@ public class GlobalSound : MonoBehaviour {
 	}
 
 	public IEnumerator _BrontoCollide(MessageBrontoCollide message){
-		var self = this;		
 
 		// A stomp or scrape blocks both kinds of collision sound for stompDelay seconds, so
 		// repeated contacts make one sound.
-		if (!self.stompGate) {
+		if (!stompGate) {
 			if (message.area == "feet") {
-				self.audioC.PlayOneShot (self.brontoStomp [Random.Range (0, self.brontoStomp.Length)]);
-				self.stompGate = true;
-				yield return new WaitForSeconds(self.stompDelay);
-				self.stompGate = false;
+				audioC.PlayOneShot (brontoStomp [Random.Range (0, brontoStomp.Length)]);
+				stompGate = true;
+				yield return new WaitForSeconds(stompDelay);
+				stompGate = false;
 			}
 			if (message.area == "head") {
-				self.audioC.PlayOneShot (self.brontoScrape [Random.Range (0, self.brontoScrape.Length)]);
-				self.stompGate = true;
-				yield return new WaitForSeconds(self.stompDelay);
-				self.stompGate = false;
+				audioC.PlayOneShot (brontoScrape [Random.Range (0, brontoScrape.Length)]);
+				stompGate = true;
+				yield return new WaitForSeconds(stompDelay);
+				stompGate = false;
 			}
 		}
 	}

@@ -53,10 +53,10 @@ public class GlowManager : MonoBehaviour {
 		}
 	}
 
-	public void EnableGlow(Renderer @object) {
+	public void EnableGlow(Renderer glowRenderer) {
 		// Keeps the current material for restoring. Hashtable.Add throws if the same renderer is
 		// added twice.
-		glowObjects.Add(@object, @object.material);
+		glowObjects.Add(glowRenderer, glowRenderer.material);
 	}
 
 }

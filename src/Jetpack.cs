@@ -44,7 +44,7 @@ public class Jetpack : MonoBehaviour
     public float nudgeForce = 0.3f;
     public float gravityTimeStart = 2f;
     public float gravityTimeMax = 9f;
-    public float gravityStrength = 15f * -1;
+    public float gravityStrength = -15f;
     
     public float speed = 0f;    
     public float speedForward = 0f;
@@ -228,7 +228,7 @@ public class Jetpack : MonoBehaviour
         float hoverOffset = 40 * (1f - Mathf.Clamp(speedPlanar / 7f, 0f, 0.75f)) * turnSmooth * verticalReduceFactor;
         DebugWatch.Add("Hover Offset", hoverOffset);
         
-        Vector3 euler = new Vector3();
+        Vector3 euler;
         
         
         
@@ -241,10 +241,9 @@ public class Jetpack : MonoBehaviour
         normalLeft.Rotate(euler);
         
         // rotate thrust
-        float boundedAngleThrust = angleThrust;
 		Quaternion thrustLeftRotation = thrustLeft.localRotation;
 		Vector3 thrustLeftEuler = thrustLeftRotation.eulerAngles;
-		thrustLeftEuler.x = boundedAngleThrust;
+		thrustLeftEuler.x = angleThrust;
 		thrustLeftRotation.eulerAngles = thrustLeftEuler;
 		thrustLeft.localRotation = thrustLeftRotation;
 			
@@ -264,10 +263,9 @@ public class Jetpack : MonoBehaviour
 		normalRight.localRotation = normalRightRotation;
                 
         // rotate thrust
-        boundedAngleThrust = angleThrust;
 		Quaternion thrustRightRotation = thrustRight.localRotation;
 		Vector3 thrustRightEuler = thrustRightRotation.eulerAngles;
-		thrustRightEuler.x = boundedAngleThrust;
+		thrustRightEuler.x = angleThrust;
 		thrustRightRotation.eulerAngles = thrustRightEuler;
 		thrustRight.localRotation = thrustRightRotation;
 			
@@ -303,11 +301,11 @@ public class Jetpack : MonoBehaviour
         if (speedForward > 7)
         {
         	
-	        float outLeftJet = speedOutward * Mathf.Clamp01((speedForward - 7) / 10); // how much we are turning
-	        if (!Mathf.Approximately(outLeftJet, 0))
+	        float outwardAmount = speedOutward * Mathf.Clamp01((speedForward - 7) / 10); // how much we are turning
+	        if (!Mathf.Approximately(outwardAmount, 0))
 	        {
-				jetLeft.localRotation = Quaternion.Slerp(jetLeft.localRotation, outwardLeft.localRotation, Mathf.Clamp01(turnSmooth) * outLeftJet);	        
-				jetRight.localRotation = Quaternion.Slerp(jetRight.localRotation, outwardRight.localRotation, Mathf.Clamp01(turnSmooth * -1) * outLeftJet);
+				jetLeft.localRotation = Quaternion.Slerp(jetLeft.localRotation, outwardLeft.localRotation, Mathf.Clamp01(turnSmooth) * outwardAmount);	        
+				jetRight.localRotation = Quaternion.Slerp(jetRight.localRotation, outwardRight.localRotation, Mathf.Clamp01(-turnSmooth) * outwardAmount);
 			}
 
 		}
@@ -358,7 +356,7 @@ public class Jetpack : MonoBehaviour
         float dampenFactor = Helpers.PercentInRange(speedPlanar, 1, 16);    // when going fast dampen more
         dampenFactor *= Helpers.PercentInRange(Mathf.Abs(speedVertical), 8, 2);   // when falling dampen less
         dampenFactor += 0.11f; // don't dampen less than this amount
-        rigidbodyC.AddForce(velocityWithoutY * 2.5f * -1 * dampenFactor, ForceMode.Acceleration);
+        rigidbodyC.AddForce(velocityWithoutY * -2.5f * dampenFactor, ForceMode.Acceleration);
         DebugWatch.Add("Dampening Factor", dampenFactor);
         
         

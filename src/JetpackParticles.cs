@@ -64,8 +64,7 @@ public class JetpackParticles : MonoBehaviour {
 		rightJetpackEmitter.minEmission = emission;
 		rightJetpackEmitter.maxEmission = emission + emission * 0.1f;
 		
-		speed = Mathf.Lerp(minSparkSpeed, maxSparkSpeed, jetpack.forceInput);
-		float speedSpark = speed;
+		float speedSpark = Mathf.Lerp(minSparkSpeed, maxSparkSpeed, jetpack.forceInput);
 		
 		velocity = rightJetpackSparks.localVelocity;
 		velocity.y = speedSpark;

@@ -26,13 +26,13 @@ public class MaterialPerCamera : MonoBehaviour
   /// </summary>
   public void OnWillRenderObject()
   {
-    foreach (CamMaterialPair i in cameraMaterialPairs)
+    foreach (CamMaterialPair pair in cameraMaterialPairs)
     {
-      if (GameLevel.instance.cameras[i.cameraIndex] == Camera.current)
+      if (GameLevel.instance.cameras[pair.cameraIndex] == Camera.current)
       {
         foreach (Renderer r in rendC)
         {
-          r.material = i.material;
+          r.material = pair.material;
         }
 
         return;

@@ -39,7 +39,6 @@ public class MissionInfo
         goalExpert = -1;
         maxTime = -1;
         scorePerSecond = 0;
-        missionID = string.Empty;
 
         missionID = id;
         thisRecord = DataMissionScore.Create (missionID);
@@ -49,7 +48,7 @@ public class MissionInfo
     {
         // Score falls linearly with elapsed time and never goes below zero. Example: maxTime 60,
         // scorePerSecond 10, time 45 gives 150; time 70 gives 0.
-        return checked((int)(Mathf.Clamp((maxTime - time) * (float)scorePerSecond, 0, float.PositiveInfinity)));
+        return checked((int)(Mathf.Clamp((maxTime - time) * scorePerSecond, 0, float.PositiveInfinity)));
     }
 
     public int GetBestScoreUser ()

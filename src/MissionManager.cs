@@ -82,7 +82,6 @@ public class MissionManager : MonoBehaviour {
 		var missions = (Mission[])FindObjectsOfType(typeof(Mission));
 		var lookup = new Hashtable();
 		var missionNames = new UnityScript.Lang.Array();
-		int i = 0;
 		foreach (var mission in missions) {
 			// Hidden missions are left out. Two missions with the same name keep only the last one
 			// in the lookup, but both names stay in the sorted list.
@@ -92,7 +91,7 @@ public class MissionManager : MonoBehaviour {
 		}
 		missionNames.Sort();
 		var result = new Mission[missionNames.length];
-		for (i = 0;i < missionNames.length;i++) result[i] = (Mission) (lookup[missionNames[i]]);
+		for (int i = 0;i < missionNames.length;i++) result[i] = (Mission) (lookup[missionNames[i]]);
 		return result;
 	}
 	
@@ -163,7 +162,7 @@ public class MissionManager : MonoBehaviour {
 			// tab are ignored.
 			for(int i = 1; i < lines.Length; i++) {
 				if(!lines[i].Contains("\t")) continue;
-				var parts = lines[i].Split("\t"[0]);
+				var parts = lines[i].Split('\t');
 				string type = parts[0];
 				string val = parts[1];
 				// "^" in a value stands for a newline.
@@ -243,9 +242,9 @@ public class MissionManager : MonoBehaviour {
 	}
 	
 	public void CheckUnlocks() {
-		// Before the first load completes, unlocks are applied with secret set to false; after it
+		// Before the first load completes, unlocks are applied with fresh set to false; after it
 		// they pass true.
-		bool secret = initialLoadComplete;
+		bool fresh = initialLoadComplete;
 		int totalScore = 0;
 		int silverScore = 0;
 		int goldScore = 0;
@@ -263,11 +262,11 @@ public class MissionManager : MonoBehaviour {
 		
 		// check for silver unlocks
 		if(totalScore > silverScore)
-			foreach(var x in unlocks) x.UnlockExtras(EnumUnlockType.Normal, secret);
+			foreach(var x in unlocks) x.UnlockExtras(EnumUnlockType.Normal, fresh);
 		
 		// check for gold unlocks
 		if(totalScore > goldScore)
-			foreach(var x in unlocks) x.UnlockExtras(EnumUnlockType.Expert, secret);
+			foreach(var x in unlocks) x.UnlockExtras(EnumUnlockType.Expert, fresh);
 	}
 	
 	public IEnumerator CheckLevelAchievements() {

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [Serializable]
 public class MissionScoreDisplay : MonoBehaviour
 {
-	public Vector3 onScreenPosition = new Vector3( 4.55f, 3.6f * -1, 2);
+	public Vector3 onScreenPosition = new Vector3( 4.55f, -3.6f, 2);
 	public Vector3 offScreenPosition = new Vector3(	4.55f, 4, 2);
 	public float fallSpeed = 15;
 	public float fadeSpeed = 1;

@@ -56,7 +56,7 @@ public class MissionSummary : MonoBehaviour {
 		Color c = GUI.color;
 		// The window alpha follows fade, and every GUI element drawn after this line fades with
 		// it.
-		float defaultAlpha = c.a = fade;
+		c.a = fade;
 		GUI.color = c;
 
 		GUILayout.BeginArea(winPlacement);
@@ -197,10 +197,10 @@ public class MissionSummary : MonoBehaviour {
 		// Every entry ends in '\n', so the split yields one trailing empty string in both columns.
 		// The two columns get the same number of labels, which keeps each name on the same row as
 		// its value.
-		foreach (string  l in label.Split("\n"[0])) GUILayout.Label( l, "listprefix" );
+		foreach (string  l in label.Split('\n')) GUILayout.Label( l, "listprefix" );
 		GUILayout.EndVertical();
 		GUILayout.BeginVertical();
-		foreach (string  l in values.Split("\n"[0])) GUILayout.Label( l, "listvalue" );
+		foreach (string  l in values.Split('\n')) GUILayout.Label( l, "listvalue" );
 		GUILayout.EndVertical();
 		GUILayout.EndHorizontal();
 		GUILayout.FlexibleSpace();

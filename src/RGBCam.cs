@@ -171,12 +171,12 @@ public class RGBCam : MonoBehaviour
   {
     var startTime = Time.time;
     var endTime = Time.time + time;
-    Color oldC = camera.backgroundColor;
+    Color oldColor = camera.backgroundColor;
 
     // With a time of zero or less the loop is skipped and the colour is set at once.
     while (Time.time < endTime)
     {
-      camera.backgroundColor = Color.Lerp(oldC, newColor, (Time.time - startTime) / (endTime - startTime));
+      camera.backgroundColor = Color.Lerp(oldColor, newColor, (Time.time - startTime) / (endTime - startTime));
       yield return 0;
     }
 

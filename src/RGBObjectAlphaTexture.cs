@@ -27,15 +27,15 @@ public class RGBObjectAlphaTexture : MonoBehaviour
     Messenger.instance.Listen("dimension", gameObject);
     
     // Applies the current dimension at once, since a message only comes on a change.
-    UpdateColor(GameLevel.instance.activeDimension);
+    UpdateTexture(GameLevel.instance.activeDimension);
   }
   
   public void _DimensionChange(MessageDimensionChange msg)
   {
-    UpdateColor(msg.newDimension);
+    UpdateTexture(msg.newDimension);
   }
 
-  void UpdateColor(Dimensions newDimension) 
+  void UpdateTexture(Dimensions newDimension) 
   {
     switch (newDimension)
     {

@@ -115,9 +115,8 @@ public class RadarDisplay : MonoBehaviour
 			tempRot.x = 0;
 			rotation.eulerAngles = tempRot;
 			
-			var temp = 0.0f;
 			tempRot = rotation.eulerAngles;
-			tempRot.z = temp;
+			tempRot.z = 0;
 			rotation.eulerAngles = tempRot;
 			
 			//Add height and relative to transform
@@ -143,9 +142,8 @@ public class RadarDisplay : MonoBehaviour
 		tempRot.x = 0;
 		rotation.eulerAngles = tempRot;
 		
-		var temp = 0.0f;
 		tempRot = rotation.eulerAngles;
-		tempRot.z = temp;
+		tempRot.z = 0;
 		rotation.eulerAngles = tempRot;
 		
 		return rotation;

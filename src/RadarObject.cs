@@ -65,7 +65,7 @@ public class RadarObject : MonoBehaviour
 		if( !RadarDisplay.instance) return;
 		
 		// True only when this object's root carries the mission that just started.
-		var myMission = myTransform.root.GetComponent( typeof( Mission)) == msg.mission;
+		var isMyMission = myTransform.root.GetComponent( typeof( Mission)) == msg.mission;
 				
 		switch(objectType)
 		{
@@ -78,7 +78,7 @@ public class RadarObject : MonoBehaviour
 			break;
 			
 		case RadarObjectTypes.MissionEnd:
-			if( myMission)
+			if( isMyMission)
 				RadarDisplay.instance.registerObject(this);
 			break;
 			

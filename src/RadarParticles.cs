@@ -5,9 +5,6 @@ public class RadarParticles : MonoBehaviour {
 	
 	private ParticleEmitter emitter;
 	
-	public RadarParticles() {
-	}
-	
 	public void Start() {
 		emitter = ( ParticleEmitter ) this.GetComponent( typeof(ParticleEmitter) );
 		Messenger.instance.Listen("dimension", this);

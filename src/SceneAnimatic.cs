@@ -92,18 +92,8 @@ public class SceneAnimatic : MonoBehaviour {
     /// </summary>
     public void ShowEnd() {
         if (this.isDone) return;
-        System.Collections.IEnumerator enumerator = activeSlides.GetEnumerator();
-        try {
-            while (enumerator.MoveNext()) {
-                GameObject slide = ((GameObject)(enumerator.Current));
-                UnityEngine.Object.Destroy(slide);
-            }
-        }
-        finally {
-            IDisposable disposable = (enumerator as IDisposable);
-            if ((disposable != null)) {
-                disposable.Dispose();
-            }
+        foreach (GameObject slide in activeSlides) {
+            UnityEngine.Object.Destroy(slide);
         }
         this.isDone = true;
         GlobalGame.use.StartCoroutine(GlobalGame.use.FlowHub(Hubs.Hub1));
@@ -138,7 +128,6 @@ public class SceneAnimatic : MonoBehaviour {
     /// </summary>
     public System.Collections.IEnumerator FadeSlide(Renderer slide, float alphaDest) {
         float initTime = Time.time;
-        float lerpAlpha = 0;
         Color slideColor = slide.material.color;
         // |1 - 1| = 0 for a fade-in and |0 - 1| = 1 for a fade-out.
         float initialAlpha = Mathf.Abs((alphaDest - 1));
@@ -146,7 +135,7 @@ public class SceneAnimatic : MonoBehaviour {
             // The renderer can be destroyed by ShowEnd mid-fade, so the loop exits instead of
             // touching it.
             if (slide) {
-                lerpAlpha = Mathf.Lerp(initialAlpha, alphaDest, ((Time.time - initTime) / this.fadeTime));
+                float lerpAlpha = Mathf.Lerp(initialAlpha, alphaDest, ((Time.time - initTime) / this.fadeTime));
                 slideColor = slide.material.color;
                 slideColor.a = lerpAlpha;
                 slide.material.color = slideColor;
@@ -157,9 +146,8 @@ public class SceneAnimatic : MonoBehaviour {
             }
         }
         if (!slide) yield break;
-        float finalAlpha = alphaDest;
         slideColor = slide.material.color;
-        slideColor.a = finalAlpha;
+        slideColor.a = alphaDest;
         slide.material.color = slideColor;
     }
     

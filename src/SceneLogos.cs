@@ -17,7 +17,7 @@ public class SceneLogos : MonoBehaviour {
     /// partner logo and shows the requirements window, and never continues.
     /// </summary>
     public System.Collections.IEnumerator Start() {
-        float fadeAlpha = 0f;
+        float fadeAlpha;
         if (PerformanceManager.instance.hardwareTestFailed) {
             fadeAlpha = 0.05f;
             Color fadeColor = this.logoEvnerix.color;
@@ -71,8 +71,7 @@ public class SceneLogos : MonoBehaviour {
     /// show selects the screen to draw. Only 1, the hardware warning, draws anything.
     /// </summary>
     public void OnGUI() {
-        int screen = this.show;
-        switch (screen) {
+        switch (this.show) {
             case 1:
                 this.GUIHardware();
                 break;
@@ -81,8 +80,8 @@ public class SceneLogos : MonoBehaviour {
     
     public void GUIHardware() {
         GUILayout.BeginArea(Helpers.RectCentered(250, 150), "System Requirements Not Met", "window");
-        GUILayout.Label("Unfortunately, your computer isn\'t fast enough to play Jetpack Brontosaurus.  Why not try one of our other games?", new GUILayoutOption[0]);
-        GUILayout.Label("Specifically, your video card does not support pixel/fragment shaders.", new GUILayoutOption[0]);
+        GUILayout.Label("Unfortunately, your computer isn\'t fast enough to play Jetpack Brontosaurus.  Why not try one of our other games?");
+        GUILayout.Label("Specifically, your video card does not support pixel/fragment shaders.");
         GUILayout.EndArea();
     }
 }

@@ -62,7 +62,7 @@ public class SceneTitle : MonoBehaviour {
 		
 		// Set after GUI.matrix, so every button below is tilted 6.8 degrees the other way around
 		// the scaled point (350, 790).
-		GUIUtility.RotateAroundPivot( 6.8f * -1, new Vector2( 250 + 100, 730 + 60 ) );
+		GUIUtility.RotateAroundPivot( -6.8f, new Vector2( 250 + 100, 730 + 60 ) );
 		
 		// showCredits also covers How to Play; the background texture decides which page is shown.
 		if( showCredits ) {

@@ -43,7 +43,7 @@ public class ScoreDeductCollider : MonoBehaviour {
 		if(GameLevel.instance.bronto.IsScoreCollider(col.collider)) {
 			if(colTimer < 0) {
 				// Positive scorePerHit subtracts points; timePerHit is added to the mission time.
-				activeMission.AddScore(scorePerHit * -1);
+				activeMission.AddScore(-scorePerHit);
 				activeMission.AddTime(timePerHit);
 				
 				// Notify the player

@@ -183,7 +183,7 @@ public class ScoreKeeper : MonoBehaviour
 			combo.AddTime(t);
 			// A share of this combo's added time goes to every other running combo, scaled by that
 			// combo's influencedByOthers.
-			float i = t * combo.influenceOthers;
+			float sharedTime = t * combo.influenceOthers;
 			
 			// Apply to others
 			for(int ci = 0; ci < combos.Length; ci++)
@@ -193,7 +193,7 @@ public class ScoreKeeper : MonoBehaviour
 				
 				// Idle combos (count zero) are left alone, so a single event cannot start them.
 				if(combos[ci].currentCombo > 0)
-					combos[ci].AddTime(i * combos[ci].influencedByOthers);
+					combos[ci].AddTime(sharedTime * combos[ci].influencedByOthers);
 			}
 			
 			// First get my Magnifiers (same consecutive combos)

@@ -30,27 +30,27 @@ public class ShootingStar : MonoBehaviour {
 			((Renderer)r).enabled = false;
 		}
 		
-		var rotTL = new Vector3(Random.Range(-0.3f, 0.3f), 1f, Random.Range(-0.3f, 0.3f));
-		var rotBR = new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f));
+		var startDirection = new Vector3(Random.Range(-0.3f, 0.3f), 1f, Random.Range(-0.3f, 0.3f));
+		var endDirection = new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f));
 		
-		transformC.forward = rotTL;
+		transformC.forward = startDirection;
 		
 		foreach(Component r in renderers) {
 			((Renderer)r).enabled = true;
 		}
-		foreach(Component r in emitters) {
-			((ParticleEmitter)r).emit = true;
+		foreach(Component emitter in emitters) {
+			((ParticleEmitter)emitter).emit = true;
 		}
 		
 		var startTime = Time.time;
 		while(startTime + lengthOfLife > Time.time) {
 			// Turns from near straight up toward a horizontal direction across lengthOfLife
 			// seconds.
-			transformC.forward = Vector3.Slerp(rotTL, rotBR, (Time.time - startTime) / lengthOfLife);
+			transformC.forward = Vector3.Slerp(startDirection, endDirection, (Time.time - startTime) / lengthOfLife);
 			yield return null;
 		}
-		foreach(Component r in emitters) {
-			((ParticleEmitter)r).emit = false;
+		foreach(Component emitter in emitters) {
+			((ParticleEmitter)emitter).emit = false;
 		}
 		
 		StartCoroutine( Wait() );
