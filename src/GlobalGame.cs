@@ -69,7 +69,7 @@ public class GlobalGame : MonoBehaviour
 		} 
 		else 
 		{
-			// Otherwise, it's a hub level and we can load the title
+			// Otherwise the hub is still streaming, and HubLoad waits for it
 			Application.LoadLevel((int)Levels.HubLoad);
 		}
 	}

@@ -41,7 +41,7 @@ public class MissionFlowTrigger : MonoBehaviour
             notifyObject = gameObject;
         UnityEngine.Component[] emits = GetComponentsInChildren(typeof(ParticleEmitter));
         particlesC = new ParticleEmitter[emits.Length];
-        for (int i = 0; i < emits.Length; i = i + 1)
+        for (int i = 0; i < emits.Length; i++)
             particlesC[i] = (ParticleEmitter)emits[i];
     }
 

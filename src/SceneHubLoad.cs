@@ -40,7 +40,7 @@ public class SceneHubLoad : MonoBehaviour {
         Rect buttonRect = Helpers.GuiRectCentered(400, 55);
         // The button only appears once the streamed level is fully downloaded; until then progress
         // shows instead.
-        if ((UnityEngine.Application.CanStreamedLevelBeLoaded(this.levelID) == true)) {
+        if (UnityEngine.Application.CanStreamedLevelBeLoaded(this.levelID)) {
             if (GUI.Button(buttonRect, "Play Level")) {
                 // Hides the GUI so the button cannot start a second load.
                 showGUI = false;
